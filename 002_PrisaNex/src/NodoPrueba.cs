@@ -1,37 +1,35 @@
 using System;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
-using Tree;
+using static Tree;
 
-namespace PrisaNex
+namespace NodoPrueba
 {
-   public static class NodoPrueba
-  {
        /// <summary>
        /// Immutable proof step; fields are set once in the constructor and exposed read-only.
        /// </summary>
        [Serializable]
-      public class nodo_c: IComparable
+      public class NodoPrueba: IComparable
       {
-          internal readonly formula_c item1;
-          internal readonly FSharpList<type__Hipotesis.hipotesis_c> item2;
+          internal readonly Formula.Formula item1;
+          internal readonly FSharpList<Hipotesis.Hipotesis> item2;
           internal readonly bool item3;
-          internal readonly type__Regla.regla_c item4;
+          internal readonly Regla.Regla item4;
           internal readonly string item5;
 
-          public static NodoPrueba.nodo_c NewNP(formula_c item1,
-                    FSharpList<type__Hipotesis.hipotesis_c> item2,
+          public static NodoPrueba NewNP(Formula.Formula item1,
+                    FSharpList<Hipotesis.Hipotesis> item2,
                     bool item3, 
-                    type__Regla.regla_c item4,
+                    Regla.Regla item4,
                     string item5)
           {
-              return new NodoPrueba.nodo_c(item1, item2, item3, item4, item5);
+              return new NodoPrueba(item1, item2, item3, item4, item5);
           }
 
-          internal nodo_c(formula_c item1,
-                    FSharpList<type__Hipotesis.hipotesis_c> item2,
+          internal NodoPrueba(Formula.Formula item1,
+                    FSharpList<Hipotesis.Hipotesis> item2,
                     bool item3, 
-                    type__Regla.regla_c item4,
+                    Regla.Regla item4,
                     string item5)
           {
               this.item1 = item1;
@@ -41,7 +39,7 @@ namespace PrisaNex
               this.item5 = item5;
           }
 
-          public formula_c Item1
+          public Formula.Formula Item1
           {
               get
               {
@@ -50,7 +48,7 @@ namespace PrisaNex
           }
 
 
-          public FSharpList<type__Hipotesis.hipotesis_c> Item2
+          public FSharpList<Hipotesis.Hipotesis> Item2
           {
               get
               {
@@ -68,7 +66,7 @@ namespace PrisaNex
           }
 
 
-          public type__Regla.regla_c Item4
+          public Regla.Regla Item4
           {
               get
               {
@@ -86,12 +84,12 @@ namespace PrisaNex
           }
 
 
-          public formula_c getFormula() { return Item1; }
-          public FSharpList<type__Hipotesis.hipotesis_c> getHipotesis(){ return Item2; }
+          public Formula.Formula getFormula() { return Item1; }
+          public FSharpList<Hipotesis.Hipotesis> getHipotesis(){ return Item2; }
           
           public bool esCompleta() { return Item3; }
           
-          public type__Regla.regla_c getRegla() { return Item4; }
+          public Regla.Regla getRegla() { return Item4; }
           
           public string Id() { return Item5; }
 
@@ -102,7 +100,7 @@ namespace PrisaNex
           /// </summary>
           public override bool Equals(object o)
           {
-              NodoPrueba.nodo_c other = o as NodoPrueba.nodo_c;
+              NodoPrueba other = o as NodoPrueba;
               if (other != null)
               {
                     // string.Equals accepts null ids, but a null item1 on this side throws.
@@ -139,7 +137,7 @@ namespace PrisaNex
           {
               // Ordering uses the formula alone, so two steps with the same formula but different
               // ids compare as 0 while Equals returns false.
-              NodoPrueba.nodo_c y = yobj as NodoPrueba.nodo_c;
+              NodoPrueba y = yobj as NodoPrueba;
 
               // A null argument or any other type lands in the throw below rather than sorting
               // first.
@@ -153,5 +151,4 @@ namespace PrisaNex
           #endregion
       }
     
-  }
 }

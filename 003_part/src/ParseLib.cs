@@ -14,6 +14,10 @@ public static partial class ParseLib
         internal NoneParser()
         {
         }
+        public override FSharpList<Tuple<b, FSharpList<a>>> Invoke(FSharpList<a> inp)
+        {
+            return FSharpList<Tuple<b, FSharpList<a>>>.Empty;
+        }
     }
 
     [Serializable]
@@ -23,6 +27,10 @@ public static partial class ParseLib
         internal SucceedParser(b x)
         {
             this.x = x;
+        }
+        public override FSharpList<Tuple<b, FSharpList<a>>> Invoke(FSharpList<a> inp)
+        {
+            return FSharpList<Tuple<b, FSharpList<a>>>.Cons(new Tuple<b, FSharpList<a>>(this.x, inp), FSharpList<Tuple<b, FSharpList<a>>>.Empty);
         }
     }
 
@@ -106,6 +114,10 @@ public static partial class ParseLib
         {
             this.p1 = p1;
             this.p2 = p2;
+        }
+        public override FSharpList<Tuple<b, FSharpList<a>>> Invoke(FSharpList<a> inp)
+        {
+            return ListModule.Append<Tuple<b, FSharpList<a>>>(this.p1.Invoke(inp), this.p2.Invoke(inp));
         }
     }
 

@@ -4,10 +4,9 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using Prueba;
 using Regla;
-using Tree;
+using static Tree;
 using Formula;
 using System.Xml;
-using ParserLibrary;
 
 public static partial class XMLPersister
 {
@@ -605,6 +604,24 @@ public static partial class XMLPersister
         return ListModule.Filter<Tuple<Boolean,string,string>>(f2, fslmetadata);
     }
 
+    internal static Regla.Regla parseRegla(string regla){
+        return s(regla.Split(' '), null);
+    }
+
+    /// <summary>
+    /// Pairs a file with its loaded document; a file that cannot be read gives an empty document,
+    /// which leerMetadato turns into the failure marker.
+    /// </summary>
+    internal static Tuple<string,XmlDocument> t(string archivo){
+        XmlDocument documento = new XmlDocument();
+        try{
+            documento.Load(archivo);
+        }catch(Exception){
+            documento = new XmlDocument();
+        }
+        return new Tuple<string,XmlDocument>(archivo, documento);
+    }
+
     [Serializable]
     public sealed class XMLProofHandler : Persistencia.IProofPersister
     {
@@ -612,6 +629,34 @@ public static partial class XMLPersister
         public XMLProofHandler()
         {
 
+        }
+
+        public bool WriteProof(Prueba.Prueba prueba, string path){
+            return XMLPersister.persistirPrueba(prueba, path);
+        }
+
+        public Prueba.Prueba ReadProof(string path){
+            XmlElement pss = t(path).Item2.DocumentElement;
+            if (pss == null){
+                throw new Exception("Error al cargar prueba: el archivo no es una prueba");
+            }
+            return Prueba.Prueba.NewP(leerArbol(pss["ArbolPrincipal"].FirstChild),
+                ListModule.OfSeq(pss["Forest"].ChildNodes.Cast<XmlNode>().Select(leerArbol)),
+                leerHipotesisEnPrueba(pss["HipotesisDePrueba"]));
+        }
+
+        public Prueba.Prueba ReadLemma(string path){
+            XmlElement pss = t(path).Item2.DocumentElement;
+            if (pss == null){
+                throw new Exception("Error al cargar lema: el archivo no es una prueba");
+            }
+            return Prueba.Prueba.NewP(leerArbolLema(pss["ArbolPrincipal"].FirstChild),
+                FSharpList<Tree.NTree<NodoPrueba.NodoPrueba>>.Empty,
+                FSharpList<Hipotesis.Hipotesis>.Empty);
+        }
+
+        public FSharpList<Tuple<bool,string,string>> ReadMetadata(string folder){
+            return leerMetadatos(folder);
         }
 
     }
