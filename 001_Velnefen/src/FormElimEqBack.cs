@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
-using Tree;
+using static Tree;
 
 using ReglasProposicional = PrisaNex.ReglasProposicional;
 using VelnefenPropped = Velnefen.Properties.Settings;

@@ -3,7 +3,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using NodoPrueba;
-using Tree;
+using static Tree;
+using PrisaNex;
 
 namespace Velnefen {
     /// <summary>
@@ -256,18 +257,18 @@ namespace Velnefen {
                 // This preview shows right→left and pairs with elimEqForwDer in
                 // buttonAceptar_Click. Keep the two in step.
                 this.labelResultado.Text = 
-                    Formula.getRight( this._nodo.getFormula() ).ToString() + 
+                    Formula.Formula.getRight( this._nodo.getFormula() ).ToString() + 
                     "→" + 
-                    Formula.getLeft( this._nodo.getFormula() ).ToString();
+                    Formula.Formula.getLeft( this._nodo.getFormula() ).ToString();
             }
         }
 
         private void radioIzquierda_CheckedChanged( object sender, EventArgs e ) {
             if( ( (RadioButton)sender ).Checked ) {
                 this.labelResultado.Text = 
-                    Formula.getLeft( this._nodo.getFormula() ).ToString() +
+                    Formula.Formula.getLeft( this._nodo.getFormula() ).ToString() +
                     "→" +
-                    Formula.getRight( this._nodo.getFormula() ).ToString();
+                    Formula.Formula.getRight( this._nodo.getFormula() ).ToString();
             }
         }
         

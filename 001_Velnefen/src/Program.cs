@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.IO;
 using Persistencia;
-using XMLPersister;
+using static XMLPersister;
 
 namespace Velnefen
 {

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Drawing;
 using static Tree;
+using PrisaNex;
 using Microsoft.FSharp.Collections;
 
 namespace Velnefen
@@ -1353,6 +1354,10 @@ namespace Velnefen
             // while c still holds it. Only then is the control dropped from bosque and disposed.
             this.Prueba = HandlerPrueba.eliminarSubPrueba(c.ArbolDerivacion, this.Prueba);           
             bosque.Remove(c);           
+            // The sub-proofs after the deleted one move up one place in the forest.
+            foreach (ControlArbol b in bosque)
+                if (b.TreeIndex > c.TreeIndex)
+                    b.TreeIndex--;
             c.Dispose();
         }
 
@@ -1742,6 +1747,10 @@ namespace Velnefen
                                 temp.eventoMouseDown += new NodoMouseDownHandler(controlSubPrueba_eventoMouseDown);
                                 temp.eventoMouseUp += new NodoMouseUpHandler(controlSubPrueba_eventoMouseUp);
                                 temp.actualizarPrueba += new ArbolValueChanged(controlSubPrueba_actualizarPrueba);
+                                temp.eventoCancelacionS += new CancelacionS(controlSubPrueba_eventoCancelacionS);
+                                temp.eventoBorrado += new BorrarControl(nuevo_eventoBorrado);
+                                temp.eventoTimer += new EventoTimer(eventoTimer);
+                                temp.eventoUndoOK += new UnionPruebas(ventana_eventoUndoOK);
                                 panelPruebas.Controls.Add(temp);
                             }
                             panelPruebas.Refresh();
