@@ -14,7 +14,7 @@ using Velnefen;
 public sealed class Dialogos : IDisposable
 {
     private readonly Queue<Action<Form>> respuestas = new Queue<Action<Form>>();
-    private readonly HashSet<Form> vistos = new HashSet<Form>();
+    private readonly Dictionary<Form, DateTime> vistos = new Dictionary<Form, DateTime>();
     private readonly Timer timer = new Timer();
     public readonly List<string> Mensajes = new List<string>();
 
@@ -35,9 +35,16 @@ public sealed class Dialogos : IDisposable
     {
         foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
         {
-            if (!f.Modal || !f.Visible || vistos.Contains(f))
+            if (!f.Modal || !f.Visible)
                 continue;
-            vistos.Add(f);
+            if (vistos.ContainsKey(f))
+            {
+                // A dialog that the test left waiting is closed, so a failing test cannot hang.
+                if (DateTime.Now - vistos[f] > TimeSpan.FromSeconds(15))
+                    f.DialogResult = DialogResult.Abort;
+                continue;
+            }
+            vistos.Add(f, DateTime.Now);
             FieldInfo texto = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
             Mensajes.Add(f.Text + ": " + (texto != null ? texto.GetValue(f) : ""));
             Action<Form> accion = respuestas.Count > 0 ? respuestas.Dequeue() : (x => x.DialogResult = DialogResult.OK);

@@ -10,59 +10,8 @@ using static Dialogos;
 /// <summary>
 /// New proof, backward rules and the Hipótesis rule, through the main window as a user runs them.
 /// </summary>
-public class VentanaBackwardTests : IDisposable
+public class VentanaBackwardTests : VentanaTestBase
 {
-    internal readonly VentanaPrincipal ventana = new VentanaPrincipal();
-    internal readonly Dialogos dialogos = new Dialogos();
-
-    public VentanaBackwardTests()
-    {
-        ventana.Show();
-        Application.DoEvents();
-    }
-
-    public void Dispose()
-    {
-        dialogos.Dispose();
-        ventana.Dispose();
-    }
-
-    internal ControlArbol Principal { get { return Campo<ControlArbol>(ventana, "controlArbol1"); } }
-
-    /// <summary>
-    /// "Nueva prueba": the conclusion and premises typed in IngresoFormula, then confirmed.
-    /// </summary>
-    internal void NuevaPrueba(string conclusion, params string[] premisas)
-    {
-        dialogos.Responder(f =>
-        {
-            Campo<TextBox>(f, "textBoxFormula").Text = conclusion;
-            for (int i = 0; i < premisas.Length; i++)
-            {
-                if (i > 0)
-                    Campo<Button>(f, "buttonAddHip").PerformClick();
-                ((TableLayoutPanel)Campo<TableLayoutPanel>(f, "tableLayoutPanel")).Controls[2 * (i == 0 ? 0 : i + 1) + 1].Text = premisas[i];
-            }
-            Aceptar(f);
-        }, f => f.DialogResult = DialogResult.Yes);
-        Click(ventana, "nuevaPruebaToolStripMenuItem_Click");
-    }
-
-    /// <summary>
-    /// The Hipótesis rule on a leaf of the main tree, with the hypothesis picked in the list.
-    /// </summary>
-    internal void CerrarConHipotesis(string id, Hipotesis.Hipotesis h)
-    {
-        ClickEn(Principal, id);
-        Click(ventana, "buttonHipotesis_Click");
-        FormSeleccionFormula seleccion = Campo<FormSeleccionFormula>(ventana, "ventanaSeleccion");
-        seleccion.Hipotesis = h;
-        Aceptar(seleccion);
-        Application.DoEvents();
-    }
-
-    internal Prueba.Prueba Prueba { get { return ventana.Prueba; } }
-
     [Fact]
     public void ConjunctionIsCommutedBackwardToTheEnd()
     {
@@ -83,5 +32,62 @@ public class VentanaBackwardTests : IDisposable
         Application.DoEvents();
         Assert.True(HandlerPrueba.esPruebaCompleta(Prueba.getTree()));
         Assert.Contains(dialogos.Mensajes, m => m.StartsWith("Prueba Completa!"));
+    }
+
+    [Fact]
+    public void EveryBackwardRuleBuildsItsSubgoalsFromTheWindow()
+    {
+        NuevaPrueba("r");
+        Regla("1", "buttonAbsElim_Click");
+        Regla("1.1", "buttonNegElim_Click", f => { Escribir(f, "p∨q"); Aceptar(f); });
+        Regla("1.1.1", "buttonOrIntro_Click", f => { Campo<RadioButton>(f, "radioDerecha").Checked = true; Aceptar(f); });
+        Regla("1.1.2", "buttonNegIntro_Click");
+        Regla("1.1.1.1", "buttonRAA_Click");
+        Regla("1.1.2.1", "buttonOrElim_Click", f => { Escribir(f, "s"); Aceptar(f); Escribir(f, "s∨t"); Aceptar(f); });
+        Regla("1.1.2.1.1", "buttonImpElim_Click", f => { Escribir(f, "u"); Aceptar(f); });
+        Regla("1.1.2.1.1.1", "buttonImpIntro_Click");
+        Regla("1.1.2.1.2", "buttonEqElim_Click", f => { Escribir(f, "v"); Aceptar(f); });
+        Regla("1.1.2.1.2.1", "buttonEqIntro_Click");
+        Assert.Equal("E⊥ E¬ I∨ I¬ RAA E∨ E→ I→ E↔ I↔",
+            string.Join(" ", new[] { "1", "1.1", "1.1.1", "1.1.2", "1.1.1.1", "1.1.2.1", "1.1.2.1.1", "1.1.2.1.1.1", "1.1.2.1.2", "1.1.2.1.2.1" }.Select(Regla)));
+        Assert.Equal("q", Buscar(Prueba.getTree(), "1.1.1.1").Item1.getFormula().ToString());
+        Assert.Equal("s∨t", Buscar(Prueba.getTree(), "1.1.2.1.1.1.1").Item1.ToString());
+        Assert.Equal("⊥↔v", Buscar(Prueba.getTree(), "1.1.2.1.2.1").Item1.ToString());
+        Assert.Contains(dialogos.Mensajes, m => m.Contains("debe ser una disyunción"));
+    }
+
+    [Fact]
+    public void WrongTargetsShowTheProgramsMessagesAndChangeNothing()
+    {
+        NuevaPrueba("p∨q");
+        Click(ventana, "buttonAndIntro_Click");
+        Assert.Contains("Debe seleccionarse una fórmula en el arbol", dialogos.Mensajes.Last());
+        Regla("1", "buttonAndIntro_Click");
+        Assert.Contains("Para aplicar esta regla debe seleccionarse una fórmula cuya conectiva principal sea ∧", dialogos.Mensajes.Last());
+        Assert.True(Prueba.getTree().Item2.IsEmpty);
+        Regla("1", "buttonOrIntro_Click", f => Aceptar(f));
+        Regla("1", "buttonImpElim_Click");
+        Assert.Contains("debe seleccionarse una hoja del árbol principal", dialogos.Mensajes.Last());
+        Assert.Equal(1, Prueba.getTree().Item2.Length);
+    }
+
+    [Fact]
+    public void EmptyConclusionKeepsTheNewProofDialogOpen()
+    {
+        bool abierta = false;
+        dialogos.Responder(f => { Aceptar(f); abierta = f.Visible; f.DialogResult = DialogResult.Cancel; });
+        Click(ventana, "nuevaPruebaToolStripMenuItem_Click");
+        Assert.True(abierta);
+        Assert.Null(Prueba);
+    }
+
+    [Fact]
+    public void ImplicationIsProvedBackwardWithItsHypothesis()
+    {
+        NuevaPrueba("p→p");
+        Regla("1", "buttonImpIntro_Click");
+        CerrarConHipotesis("1.1", Buscar(Prueba.getTree(), "1.1").Item1.getHipotesis().Head);
+        Assert.True(HandlerPrueba.esPruebaCompleta(Prueba.getTree()));
+        Assert.Contains(dialogos.Mensajes, m => m.Contains("Felicitaciones! Prueba Finalizada."));
     }
 }

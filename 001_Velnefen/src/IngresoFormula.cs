@@ -494,6 +494,9 @@ namespace Velnefen
                 // label and text box.
                 this.tableLayoutPanel.Controls.Add((Control)this.buttonAddHip, 2, indexNewRow);
                 this.tableLayoutPanel.Controls.Add((Control)this.buttonLessHip, 3, indexNewRow);
+                // Mono leaves a re-added control where it was, so the new row is put in its place.
+                this.tableLayoutPanel.Controls.SetChildIndex(newLabel, 2 * indexNewRow);
+                this.tableLayoutPanel.Controls.SetChildIndex(newTxtBox, 2 * indexNewRow + 1);
                 if (this.tableLayoutPanel.RowCount > 2)
                     buttonLessHip.Visible = true;
                 if (this.tableLayoutPanel.RowCount == 11)
