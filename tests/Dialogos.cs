@@ -33,6 +33,9 @@ public sealed class Dialogos : IDisposable
 
     private void Revisar()
     {
+        // A dialog that is shown again (Mono reuses a file dialog's form) is answered again.
+        foreach (Form f in vistos.Keys.Where(f => !f.Visible).ToList())
+            vistos.Remove(f);
         foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
         {
             if (!f.Modal || !f.Visible)

@@ -9,7 +9,7 @@ using static Dialogos;
 /// </summary>
 public abstract class VentanaTestBase : IDisposable
 {
-    internal readonly VentanaPrincipal ventana = new VentanaPrincipal();
+    internal VentanaPrincipal ventana = new VentanaPrincipal();
     internal readonly Dialogos dialogos = new Dialogos();
 
     protected VentanaTestBase()
@@ -31,6 +31,8 @@ public abstract class VentanaTestBase : IDisposable
     /// </summary>
     internal void NuevaPrueba(string conclusion, params string[] premisas)
     {
+        if (Prueba != null)
+            dialogos.Responder(f => f.DialogResult = DialogResult.OK);
         dialogos.Responder(f =>
         {
             Campo<TextBox>(f, "textBoxFormula").Text = conclusion;
@@ -106,5 +108,47 @@ public abstract class VentanaTestBase : IDisposable
     internal void Unir(ControlArbol subprueba, ControlArbol destino, string id)
     {
         Soltar(destino, subprueba, PuntoDe(destino, id));
+    }
+
+    /// <summary>
+    /// The program closed and started again.
+    /// </summary>
+    internal void ReiniciarPrograma()
+    {
+        ventana.Dispose();
+        ventana = new VentanaPrincipal();
+        ventana.Show();
+        Application.DoEvents();
+    }
+
+    /// <summary>
+    /// "Guardar prueba...", with the file chosen in the save dialog.
+    /// </summary>
+    internal void Guardar(string archivo)
+    {
+        Campo<SaveFileDialog>(ventana, "guardarPrueba").FileName = archivo;
+        dialogos.Responder(f => ElegirArchivo(f, "Save"));
+        Click(ventana, "guardarPruebaToolStripMenuItem_Click");
+    }
+
+    /// <summary>
+    /// "Cargar prueba...", with the file chosen in the open dialog; with a proof in course the
+    /// window first asks whether to save it, and is told No.
+    /// </summary>
+    internal void Cargar(string archivo)
+    {
+        Campo<OpenFileDialog>(ventana, "abrirPrueba").FileName = archivo;
+        if (Prueba != null)
+            dialogos.Responder(f => f.DialogResult = DialogResult.No);
+        dialogos.Responder(f => ElegirArchivo(f, "Open"));
+        Click(ventana, "cargarPruebaToolStripMenuItem_Click");
+    }
+
+    /// <summary>
+    /// Accepts the file that the program put in Mono's file dialog.
+    /// </summary>
+    private static void ElegirArchivo(Form dialogo, string boton)
+    {
+        dialogo.Controls.OfType<Button>().Single(b => b.Text == boton).PerformClick();
     }
 }

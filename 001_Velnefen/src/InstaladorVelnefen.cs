@@ -36,8 +36,8 @@ namespace Velnefen
         {
             base.Install(stateSaver);
             // Read after base.Install, which runs first; null if the setup passes no TargetDir
-            // parameter.
-            _targetDir=Context.Parameters["TargetDir"];
+            // parameter, or no context at all (Mono's installutil passes none).
+            _targetDir=Context == null ? null : Context.Parameters["TargetDir"];
         }
 
     }
