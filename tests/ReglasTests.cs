@@ -42,6 +42,9 @@ public class ReglasTests
         Assert.Equal("1:⊥[]E¬(1.1:p[],1.2:¬p[])", Atras((n, t) => ReglasProposicional.elimNotBack(P("p"), n, t), "⊥"));
         Assert.Equal("1:p[]RAA(1.1:⊥[¬p [1]])", Atras(ReglasProposicional.raaBack, "p"));
         Assert.Equal("1:p[]E⊥(1.1:⊥[])", Atras(ReglasProposicional.elimAbsBack, "p"));
+        Nodo c = Abierto("c", "1");
+        Assert.Equal(Regla.Regla.NewEAndB(Regla.Posicion.Izq), ReglasProposicional.elimAndBackIzq(P("f"), c, Hoja(c)).Item1.Item4);
+        Assert.Equal(Regla.Regla.NewEAndB(Regla.Posicion.Der), ReglasProposicional.elimAndBackDer(P("f"), c, Hoja(c)).Item1.Item4);
     }
 
     [Fact]

@@ -238,7 +238,7 @@ namespace PrisaNex
 			NodoPrueba.NodoPrueba raiz = NodoPrueba.NodoPrueba.NewNP(n.Item1, 
 											n.Item2, 
 											n.Item3, 
-											Regla.Regla.NewEAndB(Regla.Posicion.Izq),
+											Regla.Regla.NewEAndB(Regla.Posicion.Der),
 											n.Item5);
 			return Tree.add(raiz, subarbol1, Tree.sustituirNodo(n, raiz, t));
 		}
