@@ -109,4 +109,56 @@ public class VentanaForwardTests : VentanaTestBase
         Unir(disyuncion, Principal, "1");
         Assert.True(HandlerPrueba.esPruebaCompleta(Prueba.getTree()));
     }
+
+    private NodoPrueba.NodoPrueba Raiz(ControlArbol c)
+    {
+        return HandlerPrueba.getSubPruebaEn(Prueba, c.TreeIndex).Item1;
+    }
+
+    private void Forward(ControlArbol c, string manejador, Action<Form> respuesta)
+    {
+        ClickEn(c, Raiz(c).Id());
+        dialogos.Responder(respuesta);
+        Click(ventana, manejador);
+    }
+
+    private void NoModal<T>(ControlArbol c, string manejador, ControlArbol otra, bool derecha = false) where T : FormReglaForward
+    {
+        ClickEn(c, Raiz(c).Id());
+        Click(ventana, manejador);
+        T form = ventana.OwnedForms.OfType<T>().Single();
+        ClickEn(otra, Raiz(otra).Id());
+        Campo<RadioButton>(form, "radioDerecha").Checked = derecha;
+        Aceptar(form);
+    }
+
+    [Fact]
+    public void EveryOtherForwardRuleBuildsItsConclusionFromTheWindow()
+    {
+        NuevaPrueba("x", "p", "¬p", "p↔q");
+        var premisas = Prueba.getHipotesis().ToList();
+        ControlArbol disyuncion = ArrastrarHipotesis(premisas[0], 10);
+        Forward(disyuncion, "buttonOrIntro_Click", f => { Escribir(f, "r"); Aceptar(f); });
+        ControlArbol equivalencia = ArrastrarHipotesis(premisas[2], 120);
+        Forward(equivalencia, "buttonEqElim_Click", f => Aceptar(f));
+        ControlArbol absurdo = ArrastrarHipotesis(premisas[0], 230);
+        NoModal<FormElimNotForw>(absurdo, "buttonNegElim_Click", ArrastrarHipotesis(premisas[1], 340));
+        Forward(absurdo, "buttonNegIntro_Click", f => { Escribir(f, "¬p"); Aceptar(f); });
+        ControlArbol reduccion = ArrastrarHipotesis(premisas[0], 450);
+        NoModal<FormElimNotForw>(reduccion, "buttonNegElim_Click", ArrastrarHipotesis(premisas[1], 560));
+        Forward(reduccion, "buttonRAA_Click", f => { Escribir(f, "p"); Aceptar(f); });
+        ControlArbol exFalso = ArrastrarHipotesis(premisas[0], 670);
+        ClickEn(exFalso, "H7");
+        Click(ventana, "buttonNegElim_Click");
+        Aceptar(ventana.OwnedForms.OfType<FormElimNotForw>().Single());
+        Forward(exFalso, "buttonAbsElim_Click", f => { Escribir(f, "s"); Aceptar(f); });
+        ControlArbol bicondicional = ArrastrarHipotesis(premisas[0], 10, 450);
+        NoModal<FormIntroEqForw>(bicondicional, "buttonEqIntro_Click", ArrastrarHipotesis(premisas[1], 200, 450), true);
+        Assert.Equal("p∨r I∨|p→q E↔|¬p I¬|p RAA|s E⊥|p↔¬p I↔",
+            string.Join("|", new[] { disyuncion, equivalencia, absurdo, reduccion, exFalso, bicondicional }.Select(c => Raiz(c) + " " + Raiz(c).getRegla())));
+        Unir(ArrastrarHipotesis(premisas[1], 10), exFalso, "H7.2");
+        Assert.True(HandlerPrueba.esPruebaCompleta(HandlerPrueba.getSubPruebaEn(Prueba, exFalso.TreeIndex)));
+        Soltar(Campo<Panel>(ventana, "panelPruebas"), exFalso, new System.Drawing.Point(500, 150), "panel1_DragDrop", ventana);
+        Assert.NotEqual(670, exFalso.Left);
+    }
 }

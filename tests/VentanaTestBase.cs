@@ -86,9 +86,9 @@ public abstract class VentanaTestBase : IDisposable
     /// <summary>
     /// A hypothesis dragged from the list and dropped on the proof panel.
     /// </summary>
-    internal ControlArbol ArrastrarHipotesis(Hipotesis.Hipotesis h, int x)
+    internal ControlArbol ArrastrarHipotesis(Hipotesis.Hipotesis h, int x, int y = 300)
     {
-        Soltar(Campo<Panel>(ventana, "panelPruebas"), h, new System.Drawing.Point(x, 300), "panel1_DragDrop", ventana);
+        Soltar(Campo<Panel>(ventana, "panelPruebas"), h, new System.Drawing.Point(x, y), "panel1_DragDrop", ventana);
         return Bosque.Last();
     }
 
