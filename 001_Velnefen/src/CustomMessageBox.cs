@@ -37,6 +37,8 @@ namespace Velnefen
                     agregarBoton("Aceptar", DialogResult.OK);
                     break;
             }
+            Size texto = this.labelTexto.GetPreferredSize(Size.Empty);
+            this.ClientSize = new Size(Math.Max(260, texto.Width + 24), texto.Height + 24 + this.panelBotones.Height);
             this.ShowDialog();
         }
 
@@ -60,12 +62,10 @@ namespace Velnefen
             this.labelTexto.Location = new Point(12, 12);
             this.labelTexto.MaximumSize = new Size(460, 0);
             this.labelTexto.Name = "labelTexto";
-            this.panelBotones.AutoSize = true;
             this.panelBotones.Dock = DockStyle.Bottom;
+            this.panelBotones.Height = 36;
             this.panelBotones.FlowDirection = FlowDirection.RightToLeft;
             this.panelBotones.Name = "panelBotones";
-            this.AutoSize = true;
-            this.AutoSizeMode = AutoSizeMode.GrowAndShrink;
             this.ClientSize = new Size(300, 90);
             this.Controls.Add((Control)this.labelTexto);
             this.Controls.Add((Control)this.panelBotones);
@@ -74,7 +74,6 @@ namespace Velnefen
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "CustomMessageBox";
-            this.Padding = new Padding(0, 0, 12, 40);
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterParent;
