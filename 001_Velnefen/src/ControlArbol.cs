@@ -164,16 +164,21 @@ namespace Velnefen
         /// </summary>
         private void ubicarNodos()
         {
-            _ubicaciones.Clear();
             Size tamaño = this.GetPreferredSize(Size.Empty);
             if (this.Dock == DockStyle.Bottom || this.Dock == DockStyle.Top)
                 tamaño.Width = this.Width;
             this.Size = tamaño;
+            reubicar();
+        }
+
+        /// <summary>
+        /// Ubica el árbol centrado en el ancho del control, con la raíz abajo.
+        /// </summary>
+        private void reubicar()
+        {
+            _ubicaciones.Clear();
             if (_arbol != null)
-            {
-                int izquierda = Math.Max(this.Padding.Left, (this.Width - anchoSubarbol(_arbol)) / 2);
-                ubicar(_arbol, izquierda, this.Height - this.Padding.Bottom - AltoFila);
-            }
+                ubicar(_arbol, Math.Max(this.Padding.Left, (this.Width - anchoSubarbol(_arbol)) / 2), this.Height - this.Padding.Bottom - AltoFila);
             this.Invalidate();
         }
 
@@ -188,13 +193,8 @@ namespace Velnefen
         protected override void OnResize(EventArgs e)
         {
             base.OnResize(e);
-            if (_arbol != null && _ubicaciones.Count > 0)
-            {
-                // Docking can change the width; the tree is centred again.
-                _ubicaciones.Clear();
-                ubicar(_arbol, Math.Max(this.Padding.Left, (this.Width - anchoSubarbol(_arbol)) / 2), this.Height - this.Padding.Bottom - AltoFila);
-                this.Invalidate();
-            }
+            // Docking can change the width; the tree is centred again.
+            reubicar();
         }
 
         protected override void OnPaint(PaintEventArgs e)

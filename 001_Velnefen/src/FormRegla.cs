@@ -240,7 +240,7 @@ namespace Velnefen
 
         protected NTree<NodoPrueba.NodoPrueba> Arbol
         {
-            get { return _control == null ? null : _control.ArbolDerivacion; }
+            get { return _control.ArbolDerivacion; }
         }
 
         /// <summary>
