@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -12,28 +11,32 @@ namespace Velnefen
     /// ventana principal. En modo HIPOTESIS cierra la hoja con la hipótesis; en modo CANCELACION
     /// cancela el supuesto en el nodo.
     /// </summary>
-    public class FormSeleccionFormula : Form
+    public class FormSeleccionFormula : FormRegla
     {
         private NodoPrueba.NodoPrueba _nodo;
         private Hipotesis.Hipotesis _hipotesis;
         private readonly ControlArbol _control;
         private readonly ModoCancelacion _modo;
-        private Label labelDescripcion;
-        private Label labelNodo;
-        private Label labelHipotesis;
-        private Button buttonAceptar;
-        private Button buttonCancelar;
 
         public event SeleccionChanged eventoSeleccionado;
         public event HipotesisChanged eventoHipotesis;
 
         public FormSeleccionFormula(NodoPrueba.NodoPrueba nodo, ControlArbol control, ModoCancelacion modo)
+            : base(modo == ModoCancelacion.HIPOTESIS ? "Aplicar Hipótesis" : "Cancelar hipótesis",
+                modo == ModoCancelacion.HIPOTESIS
+                    ? "Seleccionar en el árbol la hoja a cerrar y en la lista la hipótesis que la justifica."
+                    : "Seleccionar en el árbol el nodo que cancela el supuesto y en la lista el supuesto.",
+                "", false, false, VelnefenPropped.Default.TopicoCancelacion)
         {
             _control = control;
             _modo = modo;
-            this.InitializeComponent();
+            this.StartPosition = FormStartPosition.WindowsDefaultLocation;
+            this.labelOriginal.Location = new Point(12, 50);
+            this.labelResultado.Location = new Point(12, 78);
+            this.buttonAceptar.Top = this.buttonCancelar.Top = 110;
+            this.ClientSize = new Size(356, 142);
             this.NodoSeleccionado = nodo;
-            this.labelHipotesis.Text = "Hipótesis: ???";
+            this.labelResultado.Text = "Hipótesis: ???";
         }
 
         public NodoPrueba.NodoPrueba NodoSeleccionado
@@ -42,7 +45,7 @@ namespace Velnefen
             set
             {
                 _nodo = value;
-                this.labelNodo.Text = "Nodo: " + (value == null ? "???" : value.ToString());
+                this.labelOriginal.Text = "Nodo: " + (value == null ? "???" : value.ToString());
             }
         }
 
@@ -55,106 +58,26 @@ namespace Velnefen
             set
             {
                 _hipotesis = value;
-                this.labelHipotesis.Text = "Hipótesis: " + (value == null ? "???" : value.ToString());
+                this.labelResultado.Text = "Hipótesis: " + (value == null ? "???" : value.ToString());
                 if (value != null && eventoHipotesis != null)
                     eventoHipotesis(new FormSeleccionEventArgs(value));
             }
         }
 
-        private void buttonAceptar_Click(object sender, EventArgs e)
+        protected override bool Aplicar()
         {
             if (_nodo == null || _hipotesis == null)
             {
                 MessageBox.Show("Debe seleccionarse un nodo y una hipótesis", "Error", MessageBoxButtons.OK, MessageBoxIcon.Stop);
-                return;
+                return false;
             }
             if (eventoSeleccionado != null)
                 eventoSeleccionado(new FormSeleccionEventArgs(_hipotesis));
-            try
-            {
-                if (_modo == ModoCancelacion.HIPOTESIS)
-                    _control.ArbolDerivacion = HandlerPrueba.aplicarHipotesis(_nodo, _hipotesis, _control.ArbolDerivacion);
-                else
-                    _control.ArbolDerivacion = HandlerPrueba.cancelarHipotesis(_nodo, _hipotesis, _control.ArbolDerivacion);
-                this.DialogResult = DialogResult.OK;
-                this.Close();
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show(ex.Message, "Error de aplicación", MessageBoxButtons.OK, MessageBoxIcon.Stop);
-            }
-        }
-
-        private void buttonCancelar_Click(object sender, EventArgs e)
-        {
-            this.DialogResult = DialogResult.Cancel;
-            this.Close();
-        }
-
-        private void FormSeleccionFormula_HelpButtonClicked(object sender, CancelEventArgs e)
-        {
-            try
-            {
-                Help.ShowHelp((Control)this, VelnefenPropped.Default.HelpFileLocation, HelpNavigator.TopicId, (object)VelnefenPropped.Default.TopicoCancelacion);
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show("Ocurrió un error al abrir el archivo de ayuda:" + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-            }
-        }
-
-        private void InitializeComponent()
-        {
-            this.labelDescripcion = new Label();
-            this.labelNodo = new Label();
-            this.labelHipotesis = new Label();
-            this.buttonAceptar = new Button();
-            this.buttonCancelar = new Button();
-            this.SuspendLayout();
-            this.labelDescripcion.Location = new Point(6, 6);
-            this.labelDescripcion.Name = "labelDescripcion";
-            this.labelDescripcion.Size = new Size(330, 37);
-            this.labelDescripcion.Text = _modo == ModoCancelacion.HIPOTESIS
-                ? "Seleccionar en el árbol la hoja a cerrar y en la lista la hipótesis que la justifica."
-                : "Seleccionar en el árbol el nodo que cancela el supuesto y en la lista el supuesto.";
-            this.labelNodo.AutoSize = true;
-            this.labelNodo.Font = new Font("Lucida Sans Unicode", 9.75f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
-            this.labelNodo.Location = new Point(12, 50);
-            this.labelNodo.Name = "labelNodo";
-            this.labelHipotesis.AutoSize = true;
-            this.labelHipotesis.Font = new Font("Lucida Sans Unicode", 9.75f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
-            this.labelHipotesis.Location = new Point(12, 78);
-            this.labelHipotesis.Name = "labelHipotesis";
-            this.buttonAceptar.Location = new Point(180, 110);
-            this.buttonAceptar.Name = "buttonAceptar";
-            this.buttonAceptar.Size = new Size(75, 25);
-            this.buttonAceptar.Text = "Aceptar";
-            this.buttonAceptar.UseVisualStyleBackColor = true;
-            this.buttonAceptar.Click += new EventHandler(this.buttonAceptar_Click);
-            this.buttonCancelar.Location = new Point(261, 110);
-            this.buttonCancelar.Name = "buttonCancelar";
-            this.buttonCancelar.Size = new Size(75, 25);
-            this.buttonCancelar.Text = "Cancelar";
-            this.buttonCancelar.UseVisualStyleBackColor = true;
-            this.buttonCancelar.Click += new EventHandler(this.buttonCancelar_Click);
-            this.ClientSize = new Size(342, 142);
-            this.Controls.Add((Control)this.labelDescripcion);
-            this.Controls.Add((Control)this.labelNodo);
-            this.Controls.Add((Control)this.labelHipotesis);
-            this.Controls.Add((Control)this.buttonAceptar);
-            this.Controls.Add((Control)this.buttonCancelar);
-            this.Font = new Font("Lucida Sans Unicode", 8.25f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
-            this.FormBorderStyle = FormBorderStyle.FixedSingle;
-            this.HelpButton = true;
-            this.MaximizeBox = false;
-            this.MinimizeBox = false;
-            this.Name = "FormSeleccionFormula";
-            this.ShowIcon = false;
-            this.ShowInTaskbar = false;
-            this.Text = _modo == ModoCancelacion.HIPOTESIS ? "Aplicar Hipótesis" : "Cancelar hipótesis";
-            this.HelpButtonClicked += new CancelEventHandler(this.FormSeleccionFormula_HelpButtonClicked);
-            this.ResumeLayout(false);
-            this.PerformLayout();
+            if (_modo == ModoCancelacion.HIPOTESIS)
+                _control.ArbolDerivacion = HandlerPrueba.aplicarHipotesis(_nodo, _hipotesis, _control.ArbolDerivacion);
+            else
+                _control.ArbolDerivacion = HandlerPrueba.cancelarHipotesis(_nodo, _hipotesis, _control.ArbolDerivacion);
+            return true;
         }
     }
 }
