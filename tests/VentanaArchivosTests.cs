@@ -67,7 +67,8 @@ public class VentanaArchivosTests : VentanaTestBase
             Regla("1", "buttonImpIntro_Click");
             CerrarConHipotesis("1.1", Buscar(Prueba.getTree(), "1.1").Item1.getHipotesis().Head);
             new XMLPersister.XMLProofHandler().WriteProof(Prueba, lema);
-            NuevaPrueba("p→p");
+            NuevaPrueba("(p→p)∧q", "q");
+            Regla("1", "buttonAndIntro_Click");
             dialogos.Responder(f =>
             {
                 ListBox lemas = (ListBox)f.Controls.OfType<ListBox>().Single();
@@ -78,9 +79,12 @@ public class VentanaArchivosTests : VentanaTestBase
             Assert.True(Bosque.Count == 1, string.Join("|", dialogos.Mensajes));
             ControlArbol control = Bosque.Single();
             Assert.Equal("A→A", control.ArbolDerivacion.Item1.ToString());
-            Unir(control, Principal, "1");
+            Unir(control, Principal, "1.2");
+            CerrarConHipotesis("1.1", Prueba.getHipotesis().Head);
             Assert.True(HandlerPrueba.esPruebaCompleta(Prueba.getTree()));
-            Assert.Equal("p", Buscar(Prueba.getTree(), "1.1").Item1.ToString());
+            NodoPrueba.NodoPrueba hoja = Buscar(Prueba.getTree(), "1.2.1").Item1;
+            Assert.Equal("p [1.2]", hoja.getHipotesis().Head.ToString());
+            Assert.Equal(global::Regla.Regla.NewHip(hoja.getHipotesis().Head), hoja.getRegla());
         }
         finally
         {

@@ -40,7 +40,7 @@ public class VentanaForwardTests : VentanaTestBase
     [Fact]
     public void AssumptionIsDischargedByCancellingItThenJoined()
     {
-        NuevaPrueba("p→p");
+        NuevaPrueba("p→p", "q");
         ControlArbol supuesto = AgregarSupuesto("p");
         ClickEn(supuesto, "H1");
         dialogos.Responder(f => { Escribir(f, "p"); Aceptar(f); });
@@ -51,6 +51,10 @@ public class VentanaForwardTests : VentanaTestBase
         supuesto.ContextMenuStrip.Items[0].PerformClick();
         ListBox lista = Campo<ListBox>(ventana, "listBox1");
         FormSeleccionFormula cancelacion = Campo<FormSeleccionFormula>(ventana, "ventanaSeleccion");
+        cancelacion.Hipotesis = (Hipotesis.Hipotesis)lista.Items[1];
+        Aceptar(cancelacion);
+        Assert.Contains("Sólo puede cancelarse un supuesto", dialogos.Mensajes.Last());
+        Assert.True(Campo<GroupBox>(ventana, "groupBoxHipotesis").Enabled);
         cancelacion.Hipotesis = (Hipotesis.Hipotesis)lista.Items[0];
         Aceptar(cancelacion);
         Assert.True(HandlerPrueba.getSubPruebaEn(Prueba, 0).Item1.getHipotesis().Head.IsD, string.Join("|", dialogos.Mensajes));
@@ -73,6 +77,22 @@ public class VentanaForwardTests : VentanaTestBase
         Click(ventana, "buttonAndElim_Click");
         Assert.Equal("s", HandlerPrueba.getSubPruebaEn(Prueba, 0).Item1.ToString());
         Assert.Equal("s", segundo.ArbolDerivacion.Item1.ToString());
+    }
+
+    [Fact]
+    public void UndoAfterADeletionRestoresTheBoxTheChangeWasMadeOn()
+    {
+        NuevaPrueba("s");
+        ControlArbol primero = AgregarSupuesto("r∧u");
+        ControlArbol segundo = AgregarSupuesto("s∧t");
+        Forward(primero, "buttonAndElim_Click", f => Aceptar(f));
+        Forward(segundo, "buttonAndElim_Click", f => Aceptar(f));
+        primero.ContextMenuStrip.Items[1].PerformClick();
+        Click(ventana, "toolStripButton1_Click");
+        Assert.Equal("s∧t", Raiz(segundo).ToString());
+        Assert.Equal("s∧t", segundo.ArbolDerivacion.Item1.ToString());
+        Click(ventana, "toolStripButton1_Click");
+        Assert.Contains("No hay más cambios para deshacer", dialogos.Mensajes.Last());
     }
 
     [Fact]

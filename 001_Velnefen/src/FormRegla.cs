@@ -158,7 +158,7 @@ namespace Velnefen
             this.radioIzquierda.Text = "Izquierda";
             this.radioIzquierda.CheckedChanged += new EventHandler(this.radio_CheckedChanged);
             this.radioDerecha.AutoSize = true;
-            this.radioDerecha.Location = new Point(102, 130);
+            this.radioDerecha.Location = new Point(140, 130);
             this.radioDerecha.Name = "radioDerecha";
             this.radioDerecha.TabIndex = 3;
             this.radioDerecha.Text = "Derecha";

@@ -71,12 +71,12 @@ namespace Velnefen
                 MessageBox.Show("Debe seleccionarse un nodo y una hipótesis", "Error", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                 return false;
             }
+            var nuevo = _modo == ModoCancelacion.HIPOTESIS
+                ? HandlerPrueba.aplicarHipotesis(_nodo, _hipotesis, _control.ArbolDerivacion)
+                : HandlerPrueba.cancelarHipotesis(_nodo, _hipotesis, _control.ArbolDerivacion);
             if (eventoSeleccionado != null)
                 eventoSeleccionado(new FormSeleccionEventArgs(_hipotesis));
-            if (_modo == ModoCancelacion.HIPOTESIS)
-                _control.ArbolDerivacion = HandlerPrueba.aplicarHipotesis(_nodo, _hipotesis, _control.ArbolDerivacion);
-            else
-                _control.ArbolDerivacion = HandlerPrueba.cancelarHipotesis(_nodo, _hipotesis, _control.ArbolDerivacion);
+            _control.ArbolDerivacion = nuevo;
             return true;
         }
     }

@@ -1358,6 +1358,10 @@ namespace Velnefen
             foreach (ControlArbol b in bosque)
                 if (b.TreeIndex > c.TreeIndex)
                     b.TreeIndex--;
+            // So do their undo entries; those of the deleted sub-proof are dropped.
+            pilaPruebas = new Stack<Tuple<NTree<NodoPrueba.NodoPrueba>, int, Point>>(pilaPruebas.Reverse()
+                .Where(t => t.Item2 != c.TreeIndex).Select(t => t.Item2 < c.TreeIndex ? t
+                    : new Tuple<NTree<NodoPrueba.NodoPrueba>, int, Point>(t.Item1, t.Item2 - 1, t.Item3)));
             c.Dispose();
         }
 

@@ -19,7 +19,7 @@ public static class Matching
         Dictionary<string, F> sustitucion = new Dictionary<string, F>();
         if (!encajar(root(sub).Item1, nodoBase.Item1, sustitucion))
             throw new Exception("La fórmula " + root(sub).Item1 + " de la subprueba no puede unirse con la fórmula " + nodoBase.Item1);
-        NTree<NodoPrueba.NodoPrueba> instanciado = renumerar(sub, nodoBase.Item5, f => sustituir(f, sustitucion));
+        NTree<NodoPrueba.NodoPrueba> instanciado = renumerar(sub, nodoBase.Item5, f => sustituir(f, sustitucion), x => x);
         NodoPrueba.NodoPrueba raiz = root(instanciado);
         FSharpList<Hipotesis.Hipotesis> hipotesis = ListModule.Filter(
             FSharpFunc<Hipotesis.Hipotesis, bool>.FromConverter(h => !nodoBase.Item2.Any(b => b.getFormula().Equals(h.getFormula()))),
@@ -70,15 +70,16 @@ public static class Matching
 
     /// <summary>
     /// Aplica f a cada fórmula del árbol y le da el id id a la raíz; el hijo k del nodo i pasa a
-    /// ser i.k.
+    /// ser i.k. Las hipótesis D abiertas en un paso del árbol llevan el nuevo id de ese paso.
     /// </summary>
-    private static NTree<NodoPrueba.NodoPrueba> renumerar(NTree<NodoPrueba.NodoPrueba> t, string id, Func<F, F> f)
+    private static NTree<NodoPrueba.NodoPrueba> renumerar(NTree<NodoPrueba.NodoPrueba> t, string id, Func<F, F> f, Func<string, string> ids)
     {
         NodoPrueba.NodoPrueba n = t.Item1;
+        Func<string, string> nuevos = x => x == n.Item5 ? id : ids(x);
         return NTree<NodoPrueba.NodoPrueba>.NewNode(
             NodoPrueba.NodoPrueba.NewNP(f(n.Item1),
-                ListModule.Map(FSharpFunc<Hipotesis.Hipotesis, Hipotesis.Hipotesis>.FromConverter(h => Regla.Regla.MapHipotesis(h, f)), n.Item2),
-                n.Item3, n.Item4.MapFormulas(f), id),
-            ListModule.OfSeq(t.Item2.Select((hijo, k) => renumerar(hijo, id + "." + (k + 1), f))));
+                ListModule.Map(FSharpFunc<Hipotesis.Hipotesis, Hipotesis.Hipotesis>.FromConverter(h => Regla.Regla.MapHipotesis(h, f, nuevos)), n.Item2),
+                n.Item3, n.Item4.MapFormulas(f, nuevos), id),
+            ListModule.OfSeq(t.Item2.Select((hijo, k) => renumerar(hijo, id + "." + (k + 1), f, nuevos))));
     }
 }

@@ -158,22 +158,23 @@ namespace Regla
 
         /// <summary>
         /// La misma regla con cada fórmula que lleva (también la de la hipótesis de Hip)
-        /// reemplazada por f(fórmula); Matching la usa para instanciar metavariables.
+        /// reemplazada por f(fórmula), y el paso de cada hipótesis D por ids(paso); Matching la usa
+        /// para instanciar metavariables y renumerar.
         /// </summary>
-        internal Regla MapFormulas(Func<F, F> f)
+        internal Regla MapFormulas(Func<F, F> f, Func<string, string> ids)
         {
             if (_campos.Length == 0)
                 return this;
             object[] campos = _campos.Select(c => c is F ? f((F)c)
-                : c is Hipotesis.Hipotesis ? MapHipotesis((Hipotesis.Hipotesis)c, f) : c).ToArray();
+                : c is Hipotesis.Hipotesis ? MapHipotesis((Hipotesis.Hipotesis)c, f, ids) : c).ToArray();
             return (Regla)Activator.CreateInstance(GetType(),
                 System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, campos, null);
         }
 
-        internal static Hipotesis.Hipotesis MapHipotesis(Hipotesis.Hipotesis h, Func<F, F> f)
+        internal static Hipotesis.Hipotesis MapHipotesis(Hipotesis.Hipotesis h, Func<F, F> f, Func<string, string> ids)
         {
             if (h is Hipotesis.Hipotesis.D)
-                return Hipotesis.Hipotesis.NewD(f(h.getFormula()), ((Hipotesis.Hipotesis.D)h).Item2, ((Hipotesis.Hipotesis.D)h).Item3);
+                return Hipotesis.Hipotesis.NewD(f(h.getFormula()), ids(((Hipotesis.Hipotesis.D)h).Item2), ((Hipotesis.Hipotesis.D)h).Item3);
             if (h is Hipotesis.Hipotesis.S)
                 return Hipotesis.Hipotesis.NewS(f(h.getFormula()), ((Hipotesis.Hipotesis.S)h).Item2);
             return Hipotesis.Hipotesis.NewT(f(h.getFormula()));
