@@ -36,6 +36,8 @@ public class VentanaArchivosTests : VentanaTestBase
             ReiniciarPrograma();
             Cargar(archivo);
             Assert.Equal("H1.2", Bosque.Single().ArbolDerivacion.Item1.Id());
+            Click(ventana, "toolStripButtonReiniciar_Click");
+            Assert.Equal("H1.2", Bosque.Single().ArbolDerivacion.Item1.Id());
             ClickEn(Bosque.Single(), "H1.2");
             Bosque.Single().ContextMenuStrip.Items[1].PerformClick();
             Assert.True(Prueba.getForest().IsEmpty);

@@ -70,6 +70,7 @@ namespace Velnefen
                 pt1 = new Point(e.CellBounds.Left, e.CellBounds.Top);
                 pt2 = new Point(e.CellBounds.Right, e.CellBounds.Top);
                 e.Graphics.DrawLine(pen, pt1, pt2);
+                pen.Dispose();
             }
         }
 

@@ -219,6 +219,7 @@ namespace Velnefen {
                     Point p2 = new Point( e.CellBounds.Right, e.CellBounds.Top );
                     //Draw the line.
                     e.Graphics.DrawLine( linPen, p1, p2 );
+                    linPen.Dispose();
                     break;
             }
         }

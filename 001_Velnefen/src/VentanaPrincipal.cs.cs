@@ -1557,11 +1557,26 @@ namespace Velnefen
                 {
                     // prueba is restored before reiniciarSistema, which clears controls and the
                     // undo stack but leaves prueba alone. The main tree and hypothesis lists are
-                    // then rebuilt from pruebaOriginal. Sub-proof controls are not recreated here.
+                    // then rebuilt from pruebaOriginal, and so are the controls of its sub-proofs.
                     prueba = pruebaOriginal;
                     reiniciarSistema();
                     controlArbol1.ArbolDerivacion = prueba.getTree();
                     cargarHipotesis(this.Prueba.getHipotesis());
+                    int i = 0;
+                    foreach (NTree<NodoPrueba.NodoPrueba> subTree in this.Prueba.getForest())
+                    {
+                        ControlArbol temp = new ControlArbol(subTree, ModoControlArbol.NORMAL);
+                        bosque.Add(temp);
+                        temp.TreeIndex = i++;
+                        temp.eventoMouseDown += new NodoMouseDownHandler(controlSubPrueba_eventoMouseDown);
+                        temp.eventoMouseUp += new NodoMouseUpHandler(controlSubPrueba_eventoMouseUp);
+                        temp.actualizarPrueba += new ArbolValueChanged(controlSubPrueba_actualizarPrueba);
+                        temp.eventoCancelacionS += new CancelacionS(controlSubPrueba_eventoCancelacionS);
+                        temp.eventoBorrado += new BorrarControl(nuevo_eventoBorrado);
+                        temp.eventoTimer += new EventoTimer(eventoTimer);
+                        temp.eventoUndoOK += new UnionPruebas(ventana_eventoUndoOK);
+                        tablePanelPruebas.Controls.Add(temp);
+                    }
                     panelPruebas.Refresh();
                 }                
             }
@@ -1971,6 +1986,7 @@ namespace Velnefen
                 // 59 pixels wide, x = Left + 119 - 29.5 = Left + 89.5.
                 e.Graphics.DrawString(listBox1.Items[e.Index].ToString(), font, color,
                     e.Bounds.Left + ((e.Bounds.Width / 2) - f.Width / 2), e.Bounds.Top + ((e.Bounds.Height / 2) - f.Height / 2), StringFormat.GenericDefault); 
+                font.Dispose();
                 e.DrawFocusRectangle();
             }
         }
