@@ -2,8 +2,6 @@ using System;
 using static Tree;
 using PrisaNex;
 
-using VelnefenPropped = Velnefen.Properties.Settings;
-
 namespace Velnefen
 {
     /// <summary>
@@ -14,7 +12,7 @@ namespace Velnefen
         private readonly NodoPrueba.NodoPrueba _nodo;
 
         public FormElimAbsForw(NodoPrueba.NodoPrueba nodo)
-            : base("Aplicar E⊥ Forward", "Ingresar la fórmula que se deriva del absurdo", nodo == null ? "" : nodo.ToString(), true, false, VelnefenPropped.Default.TopicoEAbsF)
+            : base("Aplicar E⊥ Forward", "Ingresar la fórmula que se deriva del absurdo", nodo == null ? "" : nodo.ToString(), true, false, Properties.Settings.Default.TopicoEAbsF)
         {
             _nodo = nodo;
             actualizarResultado();

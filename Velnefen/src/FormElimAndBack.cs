@@ -2,8 +2,6 @@ using System;
 using static Tree;
 using PrisaNex;
 
-using VelnefenPropped = Velnefen.Properties.Settings;
-
 namespace Velnefen
 {
     /// <summary>
@@ -14,7 +12,7 @@ namespace Velnefen
         private readonly NodoPrueba.NodoPrueba _nodo;
 
         public FormElimAndBack(NodoPrueba.NodoPrueba nodo)
-            : base("Aplicar E∧ Backwards", "Ingresar la otra fórmula de la conjunción y su posición en relación al operador ∧", nodo.ToString(), true, true, VelnefenPropped.Default.TopicoEAndB)
+            : base("Aplicar E∧ Backwards", "Ingresar la otra fórmula de la conjunción y su posición en relación al operador ∧", nodo.ToString(), true, true, Properties.Settings.Default.TopicoEAndB)
         {
             _nodo = nodo;
             actualizarResultado();

@@ -2,8 +2,6 @@ using System;
 using static Tree;
 using PrisaNex;
 
-using VelnefenPropped = Velnefen.Properties.Settings;
-
 namespace Velnefen
 {
     /// <summary>
@@ -14,7 +12,7 @@ namespace Velnefen
         private readonly NodoPrueba.NodoPrueba _nodo;
 
         public FormElimAndForw(NodoPrueba.NodoPrueba nodo)
-            : base("Aplicar E∧ Forward", "Seleccionar el lado de la conjunción que se deriva", nodo == null ? "" : nodo.ToString(), false, true, VelnefenPropped.Default.TopicoEAndF)
+            : base("Aplicar E∧ Forward", "Seleccionar el lado de la conjunción que se deriva", nodo == null ? "" : nodo.ToString(), false, true, Properties.Settings.Default.TopicoEAndF)
         {
             _nodo = nodo;
             actualizarResultado();

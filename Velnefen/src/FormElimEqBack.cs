@@ -6,7 +6,6 @@ using System.Drawing.Drawing2D;
 using static Tree;
 
 using ReglasProposicional = PrisaNex.ReglasProposicional;
-using VelnefenPropped = Velnefen.Properties.Settings;
 
 
 namespace Velnefen
@@ -177,7 +176,7 @@ namespace Velnefen
         try
         {
           // Errors opening the help file are shown to the user instead of being thrown.
-          Help.ShowHelp((Control) this, VelnefenPropped.Default.HelpFileLocation, HelpNavigator.TopicId, (object) VelnefenPropped.Default.TopicoEEqB);
+          Help.ShowHelp((Control) this, Properties.Settings.Default.HelpFileLocation, HelpNavigator.TopicId, (object) Properties.Settings.Default.TopicoEEqB);
         }
         catch (Exception ex)
         {

@@ -2,8 +2,6 @@ using System;
 using static Tree;
 using PrisaNex;
 
-using VelnefenPropped = Velnefen.Properties.Settings;
-
 namespace Velnefen
 {
     /// <summary>
@@ -14,7 +12,7 @@ namespace Velnefen
         private readonly NodoPrueba.NodoPrueba _nodo;
 
         public FormElimImpBack(NodoPrueba.NodoPrueba nodo)
-            : base("Aplicar E→ Backwards", "Ingresar la fórmula A: el nodo se obtiene de A→(nodo) y de A", nodo.ToString(), true, false, VelnefenPropped.Default.TopicoEImpB)
+            : base("Aplicar E→ Backwards", "Ingresar la fórmula A: el nodo se obtiene de A→(nodo) y de A", nodo.ToString(), true, false, Properties.Settings.Default.TopicoEImpB)
         {
             _nodo = nodo;
             actualizarResultado();

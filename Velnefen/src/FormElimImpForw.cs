@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using static Tree;
 using PrisaNex;
 
-using VelnefenPropped = Velnefen.Properties.Settings;
-
 namespace Velnefen
 {
     /// <summary>
@@ -13,7 +11,7 @@ namespace Velnefen
     public class FormElimImpForw : FormReglaForward
     {
         public FormElimImpForw(ControlArbol control)
-            : base(control, "Aplicar E→ Forward", "Hacer click en la subprueba del antecedente; sin ella el antecedente queda como hoja abierta", false, false, VelnefenPropped.Default.TopicoEImpF)
+            : base(control, "Aplicar E→ Forward", "Hacer click en la subprueba del antecedente; sin ella el antecedente queda como hoja abierta", false, false, Properties.Settings.Default.TopicoEImpF)
         {
         }
 

@@ -2,8 +2,6 @@ using System;
 using static Tree;
 using PrisaNex;
 
-using VelnefenPropped = Velnefen.Properties.Settings;
-
 namespace Velnefen
 {
     /// <summary>
@@ -12,7 +10,7 @@ namespace Velnefen
     public class FormElimNotBack : FormRegla
     {
         public FormElimNotBack(NodoPrueba.NodoPrueba nodo)
-            : base("Aplicar E¬ Backwards", "Ingresar la fórmula A: ⊥ se obtiene de A y ¬A", nodo.ToString(), true, false, VelnefenPropped.Default.TopicoENotB)
+            : base("Aplicar E¬ Backwards", "Ingresar la fórmula A: ⊥ se obtiene de A y ¬A", nodo.ToString(), true, false, Properties.Settings.Default.TopicoENotB)
         {
         }
 

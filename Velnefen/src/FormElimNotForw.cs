@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using static Tree;
 using PrisaNex;
 
-using VelnefenPropped = Velnefen.Properties.Settings;
-
 namespace Velnefen
 {
     /// <summary>
@@ -13,7 +11,7 @@ namespace Velnefen
     public class FormElimNotForw : FormReglaForward
     {
         public FormElimNotForw(ControlArbol control)
-            : base(control, "Aplicar E¬ Forward", "Hacer click en la subprueba de la negación; sin ella la negación queda como hoja abierta", false, false, VelnefenPropped.Default.TopicoENotF)
+            : base(control, "Aplicar E¬ Forward", "Hacer click en la subprueba de la negación; sin ella la negación queda como hoja abierta", false, false, Properties.Settings.Default.TopicoENotF)
         {
         }
 

@@ -2,8 +2,6 @@ using System;
 using static Tree;
 using PrisaNex;
 
-using VelnefenPropped = Velnefen.Properties.Settings;
-
 namespace Velnefen
 {
     /// <summary>
@@ -12,7 +10,7 @@ namespace Velnefen
     public class FormElimOrBack : FormRegla
     {
         public FormElimOrBack(NodoPrueba.NodoPrueba nodo)
-            : base("Aplicar E∨ Backwards", "Ingresar la disyunción A∨B: el nodo se prueba en cada caso", nodo.ToString(), true, false, VelnefenPropped.Default.TopicoEOrB)
+            : base("Aplicar E∨ Backwards", "Ingresar la disyunción A∨B: el nodo se prueba en cada caso", nodo.ToString(), true, false, Properties.Settings.Default.TopicoEOrB)
         {
         }
 

@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using static Tree;
 using PrisaNex;
 
-using VelnefenPropped = Velnefen.Properties.Settings;
-
 namespace Velnefen
 {
     /// <summary>
@@ -17,7 +15,7 @@ namespace Velnefen
         private NTree<NodoPrueba.NodoPrueba> _caso2;
 
         public FormElimOrForw(ControlArbol control)
-            : base(control, "Aplicar E∨ Forward", "Hacer click en la subprueba de cada caso, o ingresar la conclusión", true, false, VelnefenPropped.Default.TopicoEOrF)
+            : base(control, "Aplicar E∨ Forward", "Hacer click en la subprueba de cada caso, o ingresar la conclusión", true, false, Properties.Settings.Default.TopicoEOrF)
         {
         }
 

@@ -4,8 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using static Tree;
 
-using VelnefenPropped = Velnefen.Properties.Settings;
-
 namespace Velnefen
 {
     /// <summary>
@@ -17,7 +15,7 @@ namespace Velnefen
         private ListBox listBoxHojas;
 
         public FormEstadoPrueba(Prueba.Prueba prueba)
-            : base("Estado de la prueba", prueba == null ? "No hay ninguna prueba en curso." : HandlerPrueba.enunciadoPrueba(prueba), "", false, false, VelnefenPropped.Default.TopicoEstado)
+            : base("Estado de la prueba", prueba == null ? "No hay ninguna prueba en curso." : HandlerPrueba.enunciadoPrueba(prueba), "", false, false, Properties.Settings.Default.TopicoEstado)
         {
             this.buttonCancelar.Visible = false;
             if (prueba == null)

@@ -1,7 +1,5 @@
 using System;
 
-using VelnefenPropped = Velnefen.Properties.Settings;
-
 namespace Velnefen
 {
     /// <summary>
@@ -10,7 +8,7 @@ namespace Velnefen
     public class FormIngresoSupuesto : FormRegla
     {
         public FormIngresoSupuesto()
-            : base("Agregar Hipótesis", "Ingresar la fórmula que se supone; el supuesto deberá cancelarse o estar disponible donde se use", "", true, false, VelnefenPropped.Default.TopicoIngresoSupuesto)
+            : base("Agregar Hipótesis", "Ingresar la fórmula que se supone; el supuesto deberá cancelarse o estar disponible donde se use", "", true, false, Properties.Settings.Default.TopicoIngresoSupuesto)
         {
         }
 

@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using static Tree;
 using PrisaNex;
 
-using VelnefenPropped = Velnefen.Properties.Settings;
-
 namespace Velnefen
 {
     /// <summary>
@@ -13,7 +11,7 @@ namespace Velnefen
     public class FormIntroAndForw : FormReglaForward
     {
         public FormIntroAndForw(ControlArbol control)
-            : base(control, "Aplicar I∧ Forward", "Hacer click en la subprueba de la otra fórmula de la conjunción, o ingresarla, y elegir su lado", true, true, VelnefenPropped.Default.TopicoIAndF)
+            : base(control, "Aplicar I∧ Forward", "Hacer click en la subprueba de la otra fórmula de la conjunción, o ingresarla, y elegir su lado", true, true, Properties.Settings.Default.TopicoIAndF)
         {
         }
 

@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using static Tree;
 using PrisaNex;
 
-using VelnefenPropped = Velnefen.Properties.Settings;
-
 namespace Velnefen
 {
     /// <summary>
@@ -13,7 +11,7 @@ namespace Velnefen
     public class FormIntroEqForw : FormReglaForward
     {
         public FormIntroEqForw(ControlArbol control)
-            : base(control, "Aplicar I↔ Forward", "Hacer click en la subprueba de la otra fórmula de la equivalencia y elegir su lado", false, true, VelnefenPropped.Default.TopicoIEqF)
+            : base(control, "Aplicar I↔ Forward", "Hacer click en la subprueba de la otra fórmula de la equivalencia y elegir su lado", false, true, Properties.Settings.Default.TopicoIEqF)
         {
         }
 

@@ -2,8 +2,6 @@ using System;
 using static Tree;
 using PrisaNex;
 
-using VelnefenPropped = Velnefen.Properties.Settings;
-
 namespace Velnefen
 {
     /// <summary>
@@ -14,7 +12,7 @@ namespace Velnefen
         private readonly NodoPrueba.NodoPrueba _nodo;
 
         public FormIntroImpForw(NodoPrueba.NodoPrueba nodo)
-            : base("Aplicar I→ Forward", "Ingresar el antecedente A de la implicación derivada A→(raíz)", nodo == null ? "" : nodo.ToString(), true, false, VelnefenPropped.Default.TopicoIImpF)
+            : base("Aplicar I→ Forward", "Ingresar el antecedente A de la implicación derivada A→(raíz)", nodo == null ? "" : nodo.ToString(), true, false, Properties.Settings.Default.TopicoIImpF)
         {
             _nodo = nodo;
             actualizarResultado();

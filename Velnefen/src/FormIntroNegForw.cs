@@ -2,8 +2,6 @@ using System;
 using static Tree;
 using PrisaNex;
 
-using VelnefenPropped = Velnefen.Properties.Settings;
-
 namespace Velnefen
 {
     /// <summary>
@@ -14,7 +12,7 @@ namespace Velnefen
         private readonly NodoPrueba.NodoPrueba _nodo;
 
         public FormIntroNegForw(NodoPrueba.NodoPrueba nodo)
-            : base("Aplicar I¬ Forward", "Ingresar la fórmula ¬A que se deriva del absurdo; A debe aparecer en la subprueba", nodo == null ? "" : nodo.ToString(), true, false, VelnefenPropped.Default.TopicoINotF)
+            : base("Aplicar I¬ Forward", "Ingresar la fórmula ¬A que se deriva del absurdo; A debe aparecer en la subprueba", nodo == null ? "" : nodo.ToString(), true, false, Properties.Settings.Default.TopicoINotF)
         {
             _nodo = nodo;
             actualizarResultado();

@@ -2,8 +2,6 @@ using System;
 using static Tree;
 using PrisaNex;
 
-using VelnefenPropped = Velnefen.Properties.Settings;
-
 namespace Velnefen
 {
     /// <summary>
@@ -14,7 +12,7 @@ namespace Velnefen
         private readonly NodoPrueba.NodoPrueba _nodo;
 
         public FormIntroOrBack(NodoPrueba.NodoPrueba nodo)
-            : base("Aplicar I∨ Backwards", "Seleccionar el lado de la disyunción que se va a probar", nodo.ToString(), false, true, VelnefenPropped.Default.TopicoIOrB)
+            : base("Aplicar I∨ Backwards", "Seleccionar el lado de la disyunción que se va a probar", nodo.ToString(), false, true, Properties.Settings.Default.TopicoIOrB)
         {
             _nodo = nodo;
             actualizarResultado();

@@ -2,8 +2,6 @@ using System;
 using static Tree;
 using PrisaNex;
 
-using VelnefenPropped = Velnefen.Properties.Settings;
-
 namespace Velnefen
 {
     /// <summary>
@@ -14,7 +12,7 @@ namespace Velnefen
         private readonly NodoPrueba.NodoPrueba _nodo;
 
         public FormIntroOrForw(NodoPrueba.NodoPrueba nodo)
-            : base("Aplicar I∨ Forward", "Ingresar la otra fórmula de la disyunción; el lado elegido es el de la raíz", nodo == null ? "" : nodo.ToString(), true, true, VelnefenPropped.Default.TopicoIOrF)
+            : base("Aplicar I∨ Forward", "Ingresar la otra fórmula de la disyunción; el lado elegido es el de la raíz", nodo == null ? "" : nodo.ToString(), true, true, Properties.Settings.Default.TopicoIOrF)
         {
             _nodo = nodo;
             actualizarResultado();

@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using static Tree;
 
-using VelnefenPropped = Velnefen.Properties.Settings;
-
 namespace Velnefen
 {
     /// <summary>
@@ -117,7 +115,7 @@ namespace Velnefen
             try
             {
                 // Errors opening the help file are shown to the user instead of being thrown.
-                Help.ShowHelp((Control)this, VelnefenPropped.Default.HelpFileLocation, HelpNavigator.TopicId, (object)_topico);
+                Help.ShowHelp((Control)this, Properties.Settings.Default.HelpFileLocation, HelpNavigator.TopicId, (object)_topico);
             }
             catch (Exception ex)
             {

@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using VelnefenPropped = Velnefen.Properties.Settings;
-
 namespace Velnefen
 {
     /// <summary>
@@ -26,7 +24,7 @@ namespace Velnefen
                 modo == ModoCancelacion.HIPOTESIS
                     ? "Seleccionar en el árbol la hoja a cerrar y en la lista la hipótesis que la justifica."
                     : "Seleccionar en el árbol el nodo que cancela el supuesto y en la lista el supuesto.",
-                "", false, false, VelnefenPropped.Default.TopicoCancelacion)
+                "", false, false, Properties.Settings.Default.TopicoCancelacion)
         {
             _control = control;
             _modo = modo;
