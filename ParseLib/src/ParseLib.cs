@@ -192,7 +192,7 @@ public static partial class ParseLib
                     this.f = new ParseLib.PairWithFirst<a, b, c>(this.matchValue_0);
                     // The input here is what remains after the first parser, so the second parser
                     // starts where the first one stopped.
-                    this.sources = (IEnumerable<Tuple<c, FSharpList<a>>>)this.p2.Invoke(this.matchValue_1);
+                    this.sources = this.p2.Invoke(this.matchValue_1);
                     this.pc = 2;
                     // Returning 2 passes control to this sub-sequence, whose items are yielded
                     // before GenerateNext is called again; that call then takes the pc 2 branch.
@@ -219,7 +219,7 @@ public static partial class ParseLib
         /// p2 twice.
         /// </summary>
         [DebuggerNonUserCode]
-        public override IEnumerator<Tuple<Tuple<b, c>, FSharpList<a>>> GetFreshEnumerator() { return (IEnumerator<Tuple<Tuple<b, c>, FSharpList<a>>>)new ParseLib.PairSequence<a, b, c>(this.p2, this.matchValue_0, this.matchValue_1, null, null, 0, null); }
+        public override IEnumerator<Tuple<Tuple<b, c>, FSharpList<a>>> GetFreshEnumerator() { return new ParseLib.PairSequence<a, b, c>(this.p2, this.matchValue_0, this.matchValue_1, null, null, 0, null); }
     }
 
     [Serializable]
@@ -279,7 +279,7 @@ public static partial class ParseLib
                     // For each result of p1, the step builds the list of that result combined with
                     // every result of p2.
                     this.f = new ParseLib.SecondParserStep<a, b, c>(this.p2);
-                    this.sources = (IEnumerable<Tuple<b, FSharpList<a>>>)this.p1.Invoke(this.inp);
+                    this.sources = this.p1.Invoke(this.inp);
                     this.pc = 2;
                     next = SeqModule.Concat<IEnumerable<FSharpList<Tuple<Tuple<b, c>, FSharpList<a>>>>, FSharpList<Tuple<Tuple<b, c>, FSharpList<a>>>>(SeqModule.Map<Tuple<b, FSharpList<a>>, IEnumerable<FSharpList<Tuple<Tuple<b, c>, FSharpList<a>>>>>(this.f, this.sources));
                     return 2;
@@ -300,7 +300,7 @@ public static partial class ParseLib
             get { return this.current; }
         }
         [DebuggerNonUserCode]
-        public override IEnumerator<FSharpList<Tuple<Tuple<b, c>, FSharpList<a>>>> GetFreshEnumerator() { return (IEnumerator<FSharpList<Tuple<Tuple<b, c>, FSharpList<a>>>>)new ParseLib.SequenceResults<a, b, c>(this.p1, this.p2, this.inp, null, null, 0, null); }
+        public override IEnumerator<FSharpList<Tuple<Tuple<b, c>, FSharpList<a>>>> GetFreshEnumerator() { return new ParseLib.SequenceResults<a, b, c>(this.p1, this.p2, this.inp, null, null, 0, null); }
     }
 
     [Serializable]
@@ -318,7 +318,7 @@ public static partial class ParseLib
             // The results are ordered by the first parser's results, then by the second parser's
             // results. For example, if p1 gives 2 results and p2 gives 3 for each, the list holds
             // 6 pairs, and p2 runs twice. If either parser gives nothing, the result is empty.
-            return ListModule.Concat<Tuple<Tuple<b, c>, FSharpList<a>>>((IEnumerable<FSharpList<Tuple<Tuple<b, c>, FSharpList<a>>>>)SeqModule.ToList<FSharpList<Tuple<Tuple<b, c>, FSharpList<a>>>>(new ParseLib.SequenceResults<a, b, c>(this.p1, this.p2, inp, null, null, 0, null)));
+            return ListModule.Concat<Tuple<Tuple<b, c>, FSharpList<a>>>(SeqModule.ToList<FSharpList<Tuple<Tuple<b, c>, FSharpList<a>>>>(new ParseLib.SequenceResults<a, b, c>(this.p1, this.p2, inp, null, null, 0, null)));
         }
     }
 
@@ -382,7 +382,7 @@ public static partial class ParseLib
                     return 0;
                 default:
                     this.f0 = new ParseLib.BuildStep<a, b, c>(this.f);
-                    this.sources = (IEnumerable<Tuple<b, FSharpList<a>>>)this.p.Invoke(this.inp);
+                    this.sources = this.p.Invoke(this.inp);
                     this.pc = 2;
                     next = SeqModule.Concat<IEnumerable<Tuple<c, FSharpList<a>>>, Tuple<c, FSharpList<a>>>(SeqModule.Map<Tuple<b, FSharpList<a>>, IEnumerable<Tuple<c, FSharpList<a>>>>(this.f0, this.sources));
                     return 2;
@@ -403,7 +403,7 @@ public static partial class ParseLib
             get { return this.current; }
         }
         [DebuggerNonUserCode]
-        public override IEnumerator<Tuple<c, FSharpList<a>>> GetFreshEnumerator() { return (IEnumerator<Tuple<c, FSharpList<a>>>)new ParseLib.BuildSequence<a, c, b>(this.p, this.f, this.inp, null, null, 0, null); }
+        public override IEnumerator<Tuple<c, FSharpList<a>>> GetFreshEnumerator() { return new ParseLib.BuildSequence<a, c, b>(this.p, this.f, this.inp, null, null, 0, null); }
     }
 
     [Serializable]

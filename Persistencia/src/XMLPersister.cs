@@ -506,16 +506,16 @@ public static partial class XMLPersister
     internal static Tree.NTree<NodoPrueba.NodoPrueba> leerArbol(System.Xml.XmlNode nodo){
         XmlNode unicoHijo = nodo.FirstChild;
         Formula.Formula formula;
-        string fo = ((XmlNode)unicoHijo.Attributes["Formula"]).Value;
+        string fo = unicoHijo.Attributes["Formula"].Value;
         formula = ParseLib.topLevel<char,Formula.Formula>(ParseFormula.parseImply,SeqModule.ToList(fo));
         // The "Nodo" element's first child is the "hipotesis" wrapper, because persistirNodo
         // appends it as the node's only child. Every other node field is stored as an attribute.
         FSharpList<Hipotesis.Hipotesis> hipotesis = leerHipotesisEnArbol(unicoHijo.FirstChild);
         // Boolean.Parse is case-insensitive, so it accepts the "True"/"False" text that
         // Boolean.ToString wrote.
-        Boolean completo = Boolean.Parse(((XmlNode)unicoHijo.Attributes["Completo"]).Value);
-        Regla.Regla regla = parseRegla(((XmlNode)unicoHijo.Attributes["Regla"]).Value);
-        string id = ((XmlNode)unicoHijo.Attributes["Id"]).Value;
+        Boolean completo = Boolean.Parse(unicoHijo.Attributes["Completo"].Value);
+        Regla.Regla regla = parseRegla(unicoHijo.Attributes["Regla"].Value);
+        string id = unicoHijo.Attributes["Id"].Value;
         NodoPrueba.NodoPrueba np = NodoPrueba.NodoPrueba.NewNP(formula,hipotesis,completo,regla,id);
         Func<XmlNode,Tree.NTree<NodoPrueba.NodoPrueba>> foo =
             f => leerArbol(f);
@@ -535,12 +535,12 @@ public static partial class XMLPersister
     internal static Tree.NTree<NodoPrueba.NodoPrueba> leerArbolLema(System.Xml.XmlNode nodo){
         XmlNode unicoHijo = nodo.FirstChild;
         Formula.Formula formula;
-        string fo = ((XmlNode)unicoHijo.Attributes["Formula"]).Value;
+        string fo = unicoHijo.Attributes["Formula"].Value;
         formula = ParseLib.topLevel<char,Formula.Formula>(ParseFormula.parseImply,SeqModule.ToList(fo));
         FSharpList<Hipotesis.Hipotesis> hipotesis = leerHipotesisEnArbol(unicoHijo.FirstChild);
-        Boolean completo = Boolean.Parse(((XmlNode)unicoHijo.Attributes["Completo"]).Value);
-        Regla.Regla regla = parseRegla(((XmlNode)unicoHijo.Attributes["Regla"]).Value);
-        string id = ((XmlNode)unicoHijo.Attributes["Id"]).Value;
+        Boolean completo = Boolean.Parse(unicoHijo.Attributes["Completo"].Value);
+        Regla.Regla regla = parseRegla(unicoHijo.Attributes["Regla"].Value);
+        string id = unicoHijo.Attributes["Id"].Value;
         Func<XmlNode,Tree.NTree<NodoPrueba.NodoPrueba>> foo =
             f => leerArbolLema(f);
         // Children are built before the rule is examined, so the T-to-S rewrite applies at every

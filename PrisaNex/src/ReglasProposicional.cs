@@ -934,7 +934,7 @@ namespace PrisaNex
 				{
 					return true;
 				}
-				return x.Item1.Equals((object)formula, LanguagePrimitives.GenericEqualityComparer);
+				return x.Item1.Equals(formula, LanguagePrimitives.GenericEqualityComparer);
 			}
 		}
 		
@@ -976,7 +976,7 @@ namespace PrisaNex
 				}
 				Formula.Formula actual = x.Item1;
 				Formula.Formula negada = Formula.Formula.NewNot(formula);
-				return actual.Equals((object)negada, LanguagePrimitives.GenericEqualityComparer);
+				return actual.Equals(negada, LanguagePrimitives.GenericEqualityComparer);
 			}
 		}
 		

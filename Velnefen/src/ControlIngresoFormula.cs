@@ -83,10 +83,10 @@ namespace Velnefen
                 boton.Text = simbolo;
                 boton.UseVisualStyleBackColor = true;
                 boton.Click += new EventHandler(this.buttonSimbolo_Click);
-                this.panelSimbolos.Controls.Add((Control)boton);
+                this.panelSimbolos.Controls.Add(boton);
             }
-            this.Controls.Add((Control)this.textBoxFormula);
-            this.Controls.Add((Control)this.panelSimbolos);
+            this.Controls.Add(this.textBoxFormula);
+            this.Controls.Add(this.panelSimbolos);
             this.Name = "ControlIngresoFormula";
             this.Size = new Size(344, 81);
             this.ResumeLayout(false);

@@ -67,8 +67,8 @@ namespace Velnefen
             this.panelBotones.FlowDirection = FlowDirection.RightToLeft;
             this.panelBotones.Name = "panelBotones";
             this.ClientSize = new Size(300, 90);
-            this.Controls.Add((Control)this.labelTexto);
-            this.Controls.Add((Control)this.panelBotones);
+            this.Controls.Add(this.labelTexto);
+            this.Controls.Add(this.panelBotones);
             this.Font = new Font("Lucida Sans Unicode", 8.25f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;

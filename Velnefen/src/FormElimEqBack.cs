@@ -35,8 +35,8 @@ namespace Velnefen
       /// </summary>
       public FormElimEqBack()
       {
-        this._nodo = (NodoPrueba.NodoPrueba) null;
-        this._funcion = (Func<NodoPrueba.NodoPrueba, NTree<NodoPrueba.NodoPrueba>, NTree<NodoPrueba.NodoPrueba>>) null;
+        this._nodo = null;
+        this._funcion = null;
         this.InitializeComponent();
       }
 
@@ -46,7 +46,7 @@ namespace Velnefen
       public FormElimEqBack(NodoPrueba.NodoPrueba nodo)
       {
         this._nodo = nodo;
-        this._funcion = (Func<NodoPrueba.NodoPrueba, NTree<NodoPrueba.NodoPrueba>, NTree<NodoPrueba.NodoPrueba>>) null;
+        this._funcion = null;
         this.InitializeComponent();
         this.labelOriginal.Text = this._nodo.getFormula().ToString();
         this.labelResultado.Text = "   ???   ";
@@ -148,11 +148,11 @@ namespace Velnefen
         if (this.controlIngresoFormula.Formula != null)
         {
           Formula.Formula formula = this.controlIngresoFormula.Formula;
-          Func<Formula.Formula, Func<NodoPrueba.NodoPrueba, NTree<NodoPrueba.NodoPrueba>, NTree<NodoPrueba.NodoPrueba>>> func = (Func<Formula.Formula, Func<NodoPrueba.NodoPrueba, NTree<NodoPrueba.NodoPrueba>, NTree<NodoPrueba.NodoPrueba>>>) null;
+          Func<Formula.Formula, Func<NodoPrueba.NodoPrueba, NTree<NodoPrueba.NodoPrueba>, NTree<NodoPrueba.NodoPrueba>>> func = null;
           if (this.radioDerecha.Checked)
-            func = (Func<Formula.Formula, Func<NodoPrueba.NodoPrueba, NTree<NodoPrueba.NodoPrueba>, NTree<NodoPrueba.NodoPrueba>>>) (form => (Func<NodoPrueba.NodoPrueba, NTree<NodoPrueba.NodoPrueba>, NTree<NodoPrueba.NodoPrueba>>) ((n, a) => ReglasProposicional.elimEqBackDer(form, n, a)));
+            func = form => (n, a) => ReglasProposicional.elimEqBackDer(form, n, a);
           else if (this.radioIzquierda.Checked)
-            func = (Func<Formula.Formula, Func<NodoPrueba.NodoPrueba, NTree<NodoPrueba.NodoPrueba>, NTree<NodoPrueba.NodoPrueba>>>) (form => (Func<NodoPrueba.NodoPrueba, NTree<NodoPrueba.NodoPrueba>, NTree<NodoPrueba.NodoPrueba>>) ((n, a) => ReglasProposicional.elimEqBackIzq(form, n, a)));
+            func = form => (n, a) => ReglasProposicional.elimEqBackIzq(form, n, a);
           // The formula is bound into the rule here, so later edits to the input cannot change the
           // returned rule.
           this._funcion = func(formula);
@@ -176,7 +176,7 @@ namespace Velnefen
         try
         {
           // Errors opening the help file are shown to the user instead of being thrown.
-          Help.ShowHelp((Control) this, Properties.Settings.Default.HelpFileLocation, HelpNavigator.TopicId, (object) Properties.Settings.Default.TopicoEEqB);
+          Help.ShowHelp(this, Properties.Settings.Default.HelpFileLocation, HelpNavigator.TopicId, Properties.Settings.Default.TopicoEEqB);
         }
         catch (Exception ex)
         {
@@ -281,9 +281,9 @@ namespace Velnefen
         this.tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle());
         this.tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle());
         this.tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle());
-        this.tableLayoutPanel1.Controls.Add((Control) this.labelElegido, 2, 0);
-        this.tableLayoutPanel1.Controls.Add((Control) this.labelResultado, 0, 0);
-        this.tableLayoutPanel1.Controls.Add((Control) this.labelOriginal, 1, 1);
+        this.tableLayoutPanel1.Controls.Add(this.labelElegido, 2, 0);
+        this.tableLayoutPanel1.Controls.Add(this.labelResultado, 0, 0);
+        this.tableLayoutPanel1.Controls.Add(this.labelOriginal, 1, 1);
         this.tableLayoutPanel1.Location = new Point(24, 144);
         this.tableLayoutPanel1.Name = "tableLayoutPanel1";
         this.tableLayoutPanel1.RowCount = 2;
@@ -295,20 +295,20 @@ namespace Velnefen
         this.controlIngresoFormula.Name = "controlIngresoFormula";
         this.controlIngresoFormula.Size = new Size(344, 81);
         this.controlIngresoFormula.TabIndex = 1;
-        this.AcceptButton = (IButtonControl) this.buttonAceptar;
+        this.AcceptButton = this.buttonAceptar;
         this.AutoScaleDimensions = new SizeF(7f, 15f);
         this.AutoScaleMode = AutoScaleMode.Font;
         this.AutoSize = true;
         this.AutoSizeMode = AutoSizeMode.GrowAndShrink;
-        this.CancelButton = (IButtonControl) this.buttonCancelar;
+        this.CancelButton = this.buttonCancelar;
         this.ClientSize = new Size(350, 233);
-        this.Controls.Add((Control) this.tableLayoutPanel1);
-        this.Controls.Add((Control) this.buttonCancelar);
-        this.Controls.Add((Control) this.buttonAceptar);
-        this.Controls.Add((Control) this.radioIzquierda);
-        this.Controls.Add((Control) this.radioDerecha);
-        this.Controls.Add((Control) this.controlIngresoFormula);
-        this.Controls.Add((Control) this.labelDescripcion);
+        this.Controls.Add(this.tableLayoutPanel1);
+        this.Controls.Add(this.buttonCancelar);
+        this.Controls.Add(this.buttonAceptar);
+        this.Controls.Add(this.radioIzquierda);
+        this.Controls.Add(this.radioDerecha);
+        this.Controls.Add(this.controlIngresoFormula);
+        this.Controls.Add(this.labelDescripcion);
         this.Font = new Font("Lucida Sans Unicode", 8.25f, FontStyle.Regular, GraphicsUnit.Point, (byte) 0);
         this.FormBorderStyle = FormBorderStyle.FixedSingle;
         this.HelpButton = true;

@@ -28,7 +28,7 @@ namespace Velnefen
             this.listBoxHojas.Font = new Font("Lucida Sans Unicode", 9.75f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
             this.listBoxHojas.Location = new Point(8, 70);
             this.listBoxHojas.Size = new Size(340, 130);
-            this.Controls.Add((Control)this.listBoxHojas);
+            this.Controls.Add(this.listBoxHojas);
             agregarHojasAbiertas(prueba.getTree());
         }
 

@@ -21,7 +21,7 @@ namespace Velnefen
             this.listBoxLemas.Font = new Font("Lucida Sans Unicode", 9.75f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
             this.listBoxLemas.Location = new Point(8, 44);
             this.listBoxLemas.Size = new Size(340, 160);
-            this.Controls.Add((Control)this.listBoxLemas);
+            this.Controls.Add(this.listBoxLemas);
             foreach (Tuple<bool, string, string> metadato in Program.Persistencia.ReadMetadata(Properties.Settings.Default.ProofDefaultDirectory).Where(m => m.Item1))
                 this.listBoxLemas.Items.Add(metadato);
         }

@@ -115,7 +115,7 @@ namespace Velnefen
             try
             {
                 // Errors opening the help file are shown to the user instead of being thrown.
-                Help.ShowHelp((Control)this, Properties.Settings.Default.HelpFileLocation, HelpNavigator.TopicId, (object)_topico);
+                Help.ShowHelp(this, Properties.Settings.Default.HelpFileLocation, HelpNavigator.TopicId, _topico);
             }
             catch (Exception ex)
             {
@@ -183,16 +183,16 @@ namespace Velnefen
             this.buttonCancelar.Text = "Cancelar";
             this.buttonCancelar.UseVisualStyleBackColor = true;
             this.buttonCancelar.Click += new EventHandler(this.buttonCancelar_Click);
-            this.AcceptButton = (IButtonControl)this.buttonAceptar;
+            this.AcceptButton = this.buttonAceptar;
             this.ClientSize = new Size(356, 246);
-            this.Controls.Add((Control)this.labelDescripcion);
-            this.Controls.Add((Control)this.controlIngresoFormula);
-            this.Controls.Add((Control)this.radioIzquierda);
-            this.Controls.Add((Control)this.radioDerecha);
-            this.Controls.Add((Control)this.labelOriginal);
-            this.Controls.Add((Control)this.labelResultado);
-            this.Controls.Add((Control)this.buttonAceptar);
-            this.Controls.Add((Control)this.buttonCancelar);
+            this.Controls.Add(this.labelDescripcion);
+            this.Controls.Add(this.controlIngresoFormula);
+            this.Controls.Add(this.radioIzquierda);
+            this.Controls.Add(this.radioDerecha);
+            this.Controls.Add(this.labelOriginal);
+            this.Controls.Add(this.labelResultado);
+            this.Controls.Add(this.buttonAceptar);
+            this.Controls.Add(this.buttonCancelar);
             this.Font = new Font("Lucida Sans Unicode", 8.25f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
             this.FormBorderStyle = FormBorderStyle.FixedSingle;
             this.MaximizeBox = false;

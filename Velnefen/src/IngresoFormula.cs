@@ -48,7 +48,7 @@ namespace Velnefen
 
         private void InitializeComponent()
         {
-            this.components = (IContainer)new Container();
+            this.components = new Container();
             this.textBoxFormula = new TextBox();
             this.buttonOr = new Button();
             this.buttonAbs = new Button();
@@ -128,7 +128,7 @@ namespace Velnefen
             this.buttonAnd.UseVisualStyleBackColor = true;
             this.buttonAnd.Click += new EventHandler(this.buttonAnd_Click);
             this.buttonAceptar.Anchor = (AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top);
-            this.tableLayoutPanel1.SetColumnSpan((Control)this.buttonAceptar, 2);
+            this.tableLayoutPanel1.SetColumnSpan(this.buttonAceptar, 2);
             this.buttonAceptar.Location = new Point(257, 42);
             this.buttonAceptar.Margin = new Padding(7);
             this.buttonAceptar.Name = "buttonAceptar";
@@ -138,7 +138,7 @@ namespace Velnefen
             this.buttonAceptar.UseVisualStyleBackColor = true;
             this.buttonAceptar.Click += new EventHandler(this.buttonAceptar_Click);
             this.buttonCancelar.Anchor = (AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top);
-            this.tableLayoutPanel1.SetColumnSpan((Control)this.buttonCancelar, 2);
+            this.tableLayoutPanel1.SetColumnSpan(this.buttonCancelar, 2);
             this.buttonCancelar.DialogResult = DialogResult.Cancel;
             this.buttonCancelar.Location = new Point(357, 42);
             this.buttonCancelar.Margin = new Padding(7);
@@ -154,7 +154,7 @@ namespace Velnefen
             this.buttonAddHip.Size = new Size(32, 30);
             this.buttonAddHip.TabIndex = 11;
             this.buttonAddHip.Text = "+";
-            this.toolTipAgrHip.SetToolTip((Control)this.buttonAddHip, "Agregar hipotesis");
+            this.toolTipAgrHip.SetToolTip(this.buttonAddHip, "Agregar hipotesis");
             this.buttonAddHip.UseVisualStyleBackColor = true;
             this.buttonAddHip.Click += new EventHandler(this.buttonAddHip_Click);
             this.labelConclusion.AutoSize = true;
@@ -172,7 +172,7 @@ namespace Velnefen
             this.buttonLessHip.Size = new Size(32, 30);
             this.buttonLessHip.TabIndex = 17;
             this.buttonLessHip.Text = "-";
-            this.toolTipLessHip.SetToolTip((Control)this.buttonLessHip, "Quitar hipotesis ");
+            this.toolTipLessHip.SetToolTip(this.buttonLessHip, "Quitar hipotesis ");
             this.buttonLessHip.UseVisualStyleBackColor = true;
             this.buttonLessHip.Visible = false;
             this.buttonLessHip.Click += new EventHandler(this.buttonLessHip_Click);
@@ -182,12 +182,12 @@ namespace Velnefen
             this.tableLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 320f));
             this.tableLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 40f));
             this.tableLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 50f));
-            this.tableLayoutPanel.Controls.Add((Control)this.label1, 0, 1);
-            this.tableLayoutPanel.Controls.Add((Control)this.textBox1, 1, 1);
-            this.tableLayoutPanel.Controls.Add((Control)this.labelConclusion, 0, 0);
-            this.tableLayoutPanel.Controls.Add((Control)this.textBoxFormula, 1, 0);
-            this.tableLayoutPanel.Controls.Add((Control)this.buttonAddHip, 2, 1);
-            this.tableLayoutPanel.Controls.Add((Control)this.buttonLessHip, 3, 1);
+            this.tableLayoutPanel.Controls.Add(this.label1, 0, 1);
+            this.tableLayoutPanel.Controls.Add(this.textBox1, 1, 1);
+            this.tableLayoutPanel.Controls.Add(this.labelConclusion, 0, 0);
+            this.tableLayoutPanel.Controls.Add(this.textBoxFormula, 1, 0);
+            this.tableLayoutPanel.Controls.Add(this.buttonAddHip, 2, 1);
+            this.tableLayoutPanel.Controls.Add(this.buttonLessHip, 3, 1);
             this.tableLayoutPanel.Location = new Point(12, 12);
             this.tableLayoutPanel.Name = "tableLayoutPanel";
             this.tableLayoutPanel.RowCount = 2;
@@ -220,16 +220,16 @@ namespace Velnefen
             this.tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 50f));
             this.tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 45f));
             this.tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 59f));
-            this.tableLayoutPanel1.Controls.Add((Control)this.buttonOr, 1, 0);
-            this.tableLayoutPanel1.Controls.Add((Control)this.buttonParentClose, 8, 0);
-            this.tableLayoutPanel1.Controls.Add((Control)this.buttonParentOpen, 7, 0);
-            this.tableLayoutPanel1.Controls.Add((Control)this.buttonImp, 6, 0);
-            this.tableLayoutPanel1.Controls.Add((Control)this.buttonNot, 5, 0);
-            this.tableLayoutPanel1.Controls.Add((Control)this.buttonEq, 4, 0);
-            this.tableLayoutPanel1.Controls.Add((Control)this.buttonAbs, 3, 0);
-            this.tableLayoutPanel1.Controls.Add((Control)this.buttonAnd, 2, 0);
-            this.tableLayoutPanel1.Controls.Add((Control)this.buttonCancelar, 7, 1);
-            this.tableLayoutPanel1.Controls.Add((Control)this.buttonAceptar, 5, 1);
+            this.tableLayoutPanel1.Controls.Add(this.buttonOr, 1, 0);
+            this.tableLayoutPanel1.Controls.Add(this.buttonParentClose, 8, 0);
+            this.tableLayoutPanel1.Controls.Add(this.buttonParentOpen, 7, 0);
+            this.tableLayoutPanel1.Controls.Add(this.buttonImp, 6, 0);
+            this.tableLayoutPanel1.Controls.Add(this.buttonNot, 5, 0);
+            this.tableLayoutPanel1.Controls.Add(this.buttonEq, 4, 0);
+            this.tableLayoutPanel1.Controls.Add(this.buttonAbs, 3, 0);
+            this.tableLayoutPanel1.Controls.Add(this.buttonAnd, 2, 0);
+            this.tableLayoutPanel1.Controls.Add(this.buttonCancelar, 7, 1);
+            this.tableLayoutPanel1.Controls.Add(this.buttonAceptar, 5, 1);
             this.tableLayoutPanel1.Dock = DockStyle.Bottom;
             this.tableLayoutPanel1.Location = new Point(0, 100);
             this.tableLayoutPanel1.Name = "tableLayoutPanel1";
@@ -265,14 +265,14 @@ namespace Velnefen
             this.buttonImp.Text = "→ ";
             this.buttonImp.UseVisualStyleBackColor = true;
             this.buttonImp.Click += new EventHandler(this.buttonImp_Click);
-            this.AcceptButton = (IButtonControl)this.buttonAceptar;
+            this.AcceptButton = this.buttonAceptar;
             this.AutoScaleDimensions = new SizeF(7f, 15f);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.AutoSize = true;
-            this.CancelButton = (IButtonControl)this.buttonCancelar;
+            this.CancelButton = this.buttonCancelar;
             this.ClientSize = new Size(507, 174);
-            this.Controls.Add((Control)this.tableLayoutPanel1);
-            this.Controls.Add((Control)this.tableLayoutPanel);
+            this.Controls.Add(this.tableLayoutPanel1);
+            this.Controls.Add(this.tableLayoutPanel);
             this.Font = new Font("Lucida Sans Unicode", 8.25f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
             this.FormBorderStyle = FormBorderStyle.FixedSingle;
             this.HelpButton = true;
@@ -296,7 +296,7 @@ namespace Velnefen
         {
             this.InitializeComponent();
             this.indexTextBox = 1;
-            this._prueba = (Prueba.Prueba)null;
+            this._prueba = null;
             // Validation handlers for the two initial boxes are attached here. Added hypothesis
             // boxes get theirs in buttonAddHip_Click.
             this.textBoxFormula.TextChanged += new EventHandler(this.textBox_TextChanged);
@@ -428,7 +428,7 @@ namespace Velnefen
                     // DialogResult before reading Prueba.
                     if (custommessagebox.DialogResult == DialogResult.Yes)
                     {
-                        FSharpList<string> hipotesis_fs = ListModule.OfSeq<string>((IEnumerable<string>)hipotesis);
+                        FSharpList<string> hipotesis_fs = ListModule.OfSeq<string>(hipotesis);
                         this._prueba = HandlerPrueba.iniciarPrueba(formula, hipotesis_fs);
                         this.DialogResult = DialogResult.OK;
                         this.Close();
@@ -487,13 +487,13 @@ namespace Velnefen
                 newLabel.TextAlign = ContentAlignment.MiddleCenter;
                 // Row n is labelled "Hipótesis n", since row 0 holds the conclusion.
                 newLabel.Text = "Hipótesis " + indexNewRow;
-                this.tableLayoutPanel.Controls.Add((Control)newLabel, 0, indexNewRow);
-                this.tableLayoutPanel.Controls.Add((Control)newTxtBox, 1, indexNewRow);
+                this.tableLayoutPanel.Controls.Add(newLabel, 0, indexNewRow);
+                this.tableLayoutPanel.Controls.Add(newTxtBox, 1, indexNewRow);
                 // The add and remove buttons are re-added to the new last row. The index
                 // arithmetic here and in buttonAceptar_Click assumes they end up after the new
                 // label and text box.
-                this.tableLayoutPanel.Controls.Add((Control)this.buttonAddHip, 2, indexNewRow);
-                this.tableLayoutPanel.Controls.Add((Control)this.buttonLessHip, 3, indexNewRow);
+                this.tableLayoutPanel.Controls.Add(this.buttonAddHip, 2, indexNewRow);
+                this.tableLayoutPanel.Controls.Add(this.buttonLessHip, 3, indexNewRow);
                 // Mono leaves a re-added control where it was, so the new row is put in its place.
                 this.tableLayoutPanel.Controls.SetChildIndex(newLabel, 2 * indexNewRow);
                 this.tableLayoutPanel.Controls.SetChildIndex(newTxtBox, 2 * indexNewRow + 1);
@@ -520,8 +520,8 @@ namespace Velnefen
                 this.tableLayoutPanel.Controls.RemoveAt(indexlabelLastHip);
                 this.tableLayoutPanel.Controls.RemoveAt(indexLastHipBox);
                 // Moves the add and remove buttons back up to the row that is now last.
-                this.tableLayoutPanel.Controls.Add((Control)this.buttonAddHip, 2, indexLastRow - 1);
-                this.tableLayoutPanel.Controls.Add((Control)this.buttonLessHip, 3, indexLastRow - 1);
+                this.tableLayoutPanel.Controls.Add(this.buttonAddHip, 2, indexLastRow - 1);
+                this.tableLayoutPanel.Controls.Add(this.buttonLessHip, 3, indexLastRow - 1);
                 this.tableLayoutPanel.RowStyles.RemoveAt(indexLastRow);
                 this.tableLayoutPanel.RowCount -= 1;
                 this.Height -= 39;
@@ -548,7 +548,7 @@ namespace Velnefen
         /// </summary>
         private void actualizarFocoEnTxtBox(object sender, EventArgs e)
         {
-            this.indexTextBox = this.tableLayoutPanel.Controls.IndexOf((Control)(sender as TextBox));
+            this.indexTextBox = this.tableLayoutPanel.Controls.IndexOf(sender as TextBox);
         }
 
         private void textBoxFormula_GotFocus(object sender, EventArgs e)
