@@ -48,27 +48,20 @@ public static partial class ParseLib
             // one token"; on empty input every parser here returns the empty result list.
             if (inp.TailOrNull != null)
             {
-                FSharpList<a> matchValue;
                 // The head is compared with F# generic equality, so structural types match by
                 // value, not by reference.
-                a f = (matchValue = inp).HeadOrDefault;
+                a f = inp.HeadOrDefault;
                 if (LanguagePrimitives.HashCompare.GenericEqualityIntrinsic<a>(f, this.t))
                 {
-                    FSharpList<a> rest_inp = matchValue.TailOrNull;
-                    f = matchValue.HeadOrDefault;
+                    FSharpList<a> rest_inp = inp.TailOrNull;
                     // A match consumes exactly one token and yields one result whose value is the
                     // expected token t and whose remaining input is the tail; for input [t; x] the
                     // result is [(t, [x])].
                     return FSharpList<Tuple<a, FSharpList<a>>>.Cons(new Tuple<a, FSharpList<a>>(this.t, rest_inp), FSharpList<Tuple<a, FSharpList<a>>>.Empty);
                 }
             }
-            // Both branches return the empty list: a failed parse is an empty result list, never
-            // null and never an exception.
-            if (inp.TailOrNull == null) {
-                return FSharpList<Tuple<a, FSharpList<a>>>.Empty;
-            } else {
-                return FSharpList<Tuple<a, FSharpList<a>>>.Empty;
-            }
+            // A failed parse is an empty result list, never null and never an exception.
+            return FSharpList<Tuple<a, FSharpList<a>>>.Empty;
         }
     }
 
@@ -84,23 +77,18 @@ public static partial class ParseLib
         {
             if (inp.TailOrNull != null)
             {
-                FSharpList<a> matchValue;
                 // The predicate sees only the head token and is called at most once per
                 // invocation; an exception it throws passes straight to the caller.
-                if (this.p.Invoke((matchValue = inp).HeadOrDefault) == true)
+                if (this.p.Invoke(inp.HeadOrDefault))
                 {
-                    FSharpList<a> rest_inp = matchValue.TailOrNull;
-                    a f = matchValue.HeadOrDefault;
+                    FSharpList<a> rest_inp = inp.TailOrNull;
+                    a f = inp.HeadOrDefault;
                     // Unlike the token parser, this returns the token actually read, so a
                     // predicate accepting several values reports which one matched.
                     return FSharpList<Tuple<a, FSharpList<a>>>.Cons(new Tuple<a, FSharpList<a>>(f, rest_inp), FSharpList<Tuple<a, FSharpList<a>>>.Empty);
                 }
             }
-            if (inp.TailOrNull == null) {
-                return FSharpList<Tuple<a, FSharpList<a>>>.Empty;
-            } else {
-                return FSharpList<Tuple<a, FSharpList<a>>>.Empty;
-            }
+            return FSharpList<Tuple<a, FSharpList<a>>>.Empty;
         }
     }
 
@@ -129,16 +117,16 @@ public static partial class ParseLib
     internal class PairWithFirst<a, b, c> : FSharpFunc<Tuple<c, FSharpList<a>>, IEnumerable<Tuple<Tuple<b, c>, FSharpList<a>>>>
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        public b matchValue_0;
-        internal PairWithFirst(b matchValue_0)
+        public b firstValue;
+        internal PairWithFirst(b firstValue)
         {
-            this.matchValue_0 = matchValue_0;
+            this.firstValue = firstValue;
         }
         public override IEnumerable<Tuple<Tuple<b, c>, FSharpList<a>>> Invoke(Tuple<c, FSharpList<a>> tupledArg)
         {
             c p_rest = tupledArg.Item1;
             FSharpList<a> inp_rest = tupledArg.Item2;
-            return SeqModule.Singleton<Tuple<Tuple<b, c>, FSharpList<a>>>(new Tuple<Tuple<b, c>, FSharpList<a>>(new Tuple<b, c>(this.matchValue_0, p_rest), inp_rest));
+            return SeqModule.Singleton<Tuple<Tuple<b, c>, FSharpList<a>>>(new Tuple<Tuple<b, c>, FSharpList<a>>(new Tuple<b, c>(this.firstValue, p_rest), inp_rest));
         }
     }
 
@@ -151,9 +139,9 @@ public static partial class ParseLib
     {
         public FSharpFunc<FSharpList<a>, FSharpList<Tuple<c, FSharpList<a>>>> p2;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        public b matchValue_0;
+        public b firstValue;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        public FSharpList<a> matchValue_1;
+        public FSharpList<a> firstRest;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public FSharpFunc<Tuple<c, FSharpList<a>>, IEnumerable<Tuple<Tuple<b, c>, FSharpList<a>>>> f;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -162,11 +150,11 @@ public static partial class ParseLib
         public int pc;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         public Tuple<Tuple<b, c>, FSharpList<a>> current;
-        public PairSequence(FSharpFunc<FSharpList<a>, FSharpList<Tuple<c, FSharpList<a>>>> p2, b matchValue_0, FSharpList<a> matchValue_1, FSharpFunc<Tuple<c, FSharpList<a>>, IEnumerable<Tuple<Tuple<b, c>, FSharpList<a>>>> f, IEnumerable<Tuple<c, FSharpList<a>>> sources, int pc, Tuple<Tuple<b, c>, FSharpList<a>> current)
+        public PairSequence(FSharpFunc<FSharpList<a>, FSharpList<Tuple<c, FSharpList<a>>>> p2, b firstValue, FSharpList<a> firstRest, FSharpFunc<Tuple<c, FSharpList<a>>, IEnumerable<Tuple<Tuple<b, c>, FSharpList<a>>>> f, IEnumerable<Tuple<c, FSharpList<a>>> sources, int pc, Tuple<Tuple<b, c>, FSharpList<a>> current)
         {
             this.p2 = p2;
-            this.matchValue_0 = matchValue_0;
-            this.matchValue_1 = matchValue_1;
+            this.firstValue = firstValue;
+            this.firstRest = firstRest;
             this.f = f;
             this.sources = sources;
             this.pc = pc;
@@ -189,10 +177,10 @@ public static partial class ParseLib
                     this.current = null;
                     return 0;
                 default:
-                    this.f = new ParseLib.PairWithFirst<a, b, c>(this.matchValue_0);
+                    this.f = new ParseLib.PairWithFirst<a, b, c>(this.firstValue);
                     // The input here is what remains after the first parser, so the second parser
                     // starts where the first one stopped.
-                    this.sources = this.p2.Invoke(this.matchValue_1);
+                    this.sources = this.p2.Invoke(this.firstRest);
                     this.pc = 2;
                     // Returning 2 passes control to this sub-sequence, whose items are yielded
                     // before GenerateNext is called again; that call then takes the pc 2 branch.
@@ -219,7 +207,7 @@ public static partial class ParseLib
         /// p2 twice.
         /// </summary>
         [DebuggerNonUserCode]
-        public override IEnumerator<Tuple<Tuple<b, c>, FSharpList<a>>> GetFreshEnumerator() { return new ParseLib.PairSequence<a, b, c>(this.p2, this.matchValue_0, this.matchValue_1, null, null, 0, null); }
+        public override IEnumerator<Tuple<Tuple<b, c>, FSharpList<a>>> GetFreshEnumerator() { return new ParseLib.PairSequence<a, b, c>(this.p2, this.firstValue, this.firstRest, null, null, 0, null); }
     }
 
     [Serializable]
@@ -231,11 +219,11 @@ public static partial class ParseLib
             this.p2 = p2;
         }
         public override IEnumerable<FSharpList<Tuple<Tuple<b, c>, FSharpList<a>>>> Invoke(Tuple<b, FSharpList<a>> tupledArg) {
-            b matchValue_0 = tupledArg.Item1;
-            FSharpList<a> matchValue_1 = tupledArg.Item2;
+            b firstValue = tupledArg.Item1;
+            FSharpList<a> firstRest = tupledArg.Item2;
             // The inner sequence is forced to a list at once, so p2 runs while the outer results
             // are built rather than when they are read.
-            return SeqModule.Singleton<FSharpList<Tuple<Tuple<b, c>, FSharpList<a>>>>(SeqModule.ToList<Tuple<Tuple<b, c>, FSharpList<a>>>(new ParseLib.PairSequence<a, b, c>(this.p2, matchValue_0, matchValue_1, null, null, 0, null)));
+            return SeqModule.Singleton<FSharpList<Tuple<Tuple<b, c>, FSharpList<a>>>>(SeqModule.ToList<Tuple<Tuple<b, c>, FSharpList<a>>>(new ParseLib.PairSequence<a, b, c>(this.p2, firstValue, firstRest, null, null, 0, null)));
         }
     }
 
