@@ -12,16 +12,15 @@ namespace PrisaNex
 		/// </summary>
 		public static Tree.NTree<NodoPrueba.NodoPrueba> introImplicaBack(NodoPrueba.NodoPrueba n, Tree.NTree<NodoPrueba.NodoPrueba> t)
 		{
-			// Despite its name, this local is the whole selected formula. Only an implication A→B
-			// can be introduced backwards.
-			var antecedente = n.Item1;
+			// Only an implication A→B can be introduced backwards.
+			var conectiva = n.Item1;
 			Formula.Formula f2, h2;
-			if(antecedente.Tag == Formula.Formula.Tags.Imp)
+			if(conectiva.Tag == Formula.Formula.Tags.Imp)
 			{
  				// Item2 of Imp is the consequent, which becomes the new goal. Item1 is the
  				// antecedent, which is assumed as a hypothesis labelled with this node's step.
- 				f2 = ((Formula.Formula.Imp)antecedente).Item2;
-				h2 = ((Formula.Formula.Imp)antecedente).Item1;
+ 				f2 = ((Formula.Formula.Imp)conectiva).Item2;
+				h2 = ((Formula.Formula.Imp)conectiva).Item1;
 				// The hypothesis is consed onto the front of the inherited list, so it is visible
 				// only inside the new subtree. The child step is the parent's label plus ".1",
 				// e.g. "2" becomes "2.1".
@@ -554,15 +553,15 @@ namespace PrisaNex
 		}
 		
 		/// <summary>
-		/// Shared body of elimOrForwV2. matchValue must already be known to be an Or, because it is
+		/// Shared body of elimOrForwV2. conectiva must already be known to be an Or, because it is
 		/// cast without a check. The result has children in the order second case, first case,
 		/// disjunction. Its hypotheses merge both case roots with the disjunction's own, without
 		/// repeats.
 		/// </summary>
-		internal static Tree.NTree<NodoPrueba.NodoPrueba> elimOrForwAux(Formula.Formula f, Tree.NTree<NodoPrueba.NodoPrueba> treeAplicado, Tree.NTree<NodoPrueba.NodoPrueba> subArbol1, Tree.NTree<NodoPrueba.NodoPrueba> subArbol2, NodoPrueba.NodoPrueba raizAplicado, Formula.Formula matchValue)
+		internal static Tree.NTree<NodoPrueba.NodoPrueba> elimOrForwAux(Formula.Formula f, Tree.NTree<NodoPrueba.NodoPrueba> treeAplicado, Tree.NTree<NodoPrueba.NodoPrueba> subArbol1, Tree.NTree<NodoPrueba.NodoPrueba> subArbol2, NodoPrueba.NodoPrueba raizAplicado, Formula.Formula conectiva)
 		{
-			Formula.Formula f1 = ((Formula.Formula.Or)matchValue).Item2;
- 			Formula.Formula f2 = ((Formula.Formula.Or)matchValue).Item1;
+			Formula.Formula f1 = ((Formula.Formula.Or)conectiva).Item2;
+ 			Formula.Formula f2 = ((Formula.Formula.Or)conectiva).Item1;
 				
 				// Each case node assumes one disjunct, discharged under label root+".1". Its step
 				// is ".2" for the left disjunct and ".3" for the right. With root "1" and A∨B, the
@@ -602,10 +601,10 @@ namespace PrisaNex
 		{
 			NodoPrueba.NodoPrueba raizAplicado = treeAplicado.Item1;
 			
-       		var matchValue = raizAplicado.Item1;
-			if(matchValue.Tag == Formula.Formula.Tags.Or)
+       		var conectiva = raizAplicado.Item1;
+			if(conectiva.Tag == Formula.Formula.Tags.Or)
 			{
-				return elimOrForwAux(f, treeAplicado, subArbol1, subArbol2, raizAplicado, matchValue);
+				return elimOrForwAux(f, treeAplicado, subArbol1, subArbol2, raizAplicado, conectiva);
 			}
 			throw new System.Exception("No es una disyuncion");
 		}
