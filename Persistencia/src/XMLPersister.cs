@@ -12,7 +12,7 @@ public static partial class XMLPersister
 {
     internal static void persistirHip(Hipotesis.Hipotesis h , System.Xml.XmlNode padre, System.Xml.XmlDocument doc){
         XmlElement hip = doc.CreateElement("hip");
-        XmlNode root = padre.AppendChild(hip);
+        padre.AppendChild(hip);
         if (h is Hipotesis.Hipotesis.T){
             Hipotesis.Hipotesis.T hh = ((Hipotesis.Hipotesis.T)h);
             Formula.Formula f = hh.Item;
@@ -44,7 +44,7 @@ public static partial class XMLPersister
     /// </summary>
     internal static XmlDocument persistirHips(FSharpList<Hipotesis.Hipotesis> l, XmlNode padre, XmlDocument doc){
         XmlElement hijo = doc.CreateElement("hipotesis");
-        XmlNode root = padre.AppendChild(hijo);
+        padre.AppendChild(hijo);
         ListModule.Iterate<Hipotesis.Hipotesis>(
             FuncConvert.ToFSharpFunc<Hipotesis.Hipotesis>(h =>
             XMLPersister.persistirHip(h,hijo,doc)),
@@ -54,7 +54,7 @@ public static partial class XMLPersister
 
     /// <summary>
     /// Encodes a rule as a name followed by its arguments, separated by single spaces, e.g. "Hip D
-    /// &lt;formula&gt; &lt;id&gt; True" or "IOrF &lt;formula&gt; Der". The reader in s indexes
+    /// &lt;formula&gt; &lt;id&gt; True" or "IOrF &lt;formula&gt; Der". The reader in leerRegla indexes
     /// tokens by these positions. Changing the order or the separator here requires the same change
     /// there.
     /// </summary>
@@ -173,7 +173,7 @@ public static partial class XMLPersister
     /// </summary>
     internal static void persistirNodo(NodoPrueba.NodoPrueba n , System.Xml.XmlNode padre, System.Xml.XmlDocument doc){
         XmlElement nodo = doc.CreateElement("Nodo");
-        XmlNode padr = padre.AppendChild(nodo);
+        padre.AppendChild(nodo);
         string id = n.Item5;
         Regla.Regla regla = n.Item4;
         Boolean completo = n.Item3;
@@ -183,7 +183,7 @@ public static partial class XMLPersister
         nodo.SetAttribute("Completo",completo.ToString());
         nodo.SetAttribute("Regla", XMLPersister.persistirRegla(regla));
         nodo.SetAttribute("Id",id.ToString());
-        XmlDocument doc1 = XMLPersister.persistirHips(l,nodo,doc);
+        XMLPersister.persistirHips(l,nodo,doc);
     }
 
     /// <summary>
@@ -192,14 +192,13 @@ public static partial class XMLPersister
     /// recursively and depth-first.
     /// </summary>
     internal static void persistirNTree(Tree.NTree<NodoPrueba.NodoPrueba> tree, XmlNode padre, XmlDocument doc){
-        Tree.NTree<NodoPrueba.NodoPrueba> t = tree;
-        FSharpList<Tree.NTree<NodoPrueba.NodoPrueba>> hijo = t.Item2;
-        NodoPrueba.NodoPrueba n = t.Item1;
+        FSharpList<Tree.NTree<NodoPrueba.NodoPrueba>> hijo = tree.Item2;
+        NodoPrueba.NodoPrueba n = tree.Item1;
         XmlElement nTree = doc.CreateElement("Tree");
-        XmlNode padr = padre.AppendChild(nTree);
+        padre.AppendChild(nTree);
         XMLPersister.persistirNodo(n,nTree,doc);
         XmlElement hijos = doc.CreateElement("hijos");
-        XmlNode padre1 = nTree.AppendChild(hijos);
+        nTree.AppendChild(hijos);
         ListModule.Iterate<Tree.NTree<NodoPrueba.NodoPrueba>>(
              FuncConvert.ToFSharpFunc<Tree.NTree<NodoPrueba.NodoPrueba>>(x =>
              XMLPersister.persistirNTree(x,hijos,doc)),
@@ -217,24 +216,21 @@ public static partial class XMLPersister
         XmlDocument doc = new XmlDocument();
         XmlElement pss = doc.CreateElement("Prueba");
         // The status records the completeness of the main tree only. The forest is not considered.
-        Boolean validate = HandlerPrueba.esPruebaCompleta(prueba.Item1);
-        Boolean x = validate;
-        string res = x.ToString();
-        pss.SetAttribute("status", res);
+        pss.SetAttribute("status", HandlerPrueba.esPruebaCompleta(prueba.Item1).ToString());
         pss.SetAttribute("enunciado", HandlerPrueba.enunciadoPrueba(prueba));
         XmlElement pssWP = doc.CreateElement("ArbolPrincipal");
         XmlElement pssNTs = doc.CreateElement("Forest");
         XmlElement pssHip = doc.CreateElement("HipotesisDePrueba");
-        XmlNode padreDoc = doc.AppendChild(pss);
-        XmlNode padrePss = pss.AppendChild(pssWP);
-        padrePss = pss.AppendChild(pssNTs);
-        padrePss = pss.AppendChild(pssHip);
+        doc.AppendChild(pss);
+        pss.AppendChild(pssWP);
+        pss.AppendChild(pssNTs);
+        pss.AppendChild(pssHip);
         XMLPersister.persistirNTree(prueba.Item1,pssWP,doc);
         ListModule.Iterate<Tree.NTree<NodoPrueba.NodoPrueba>>(
                FuncConvert.ToFSharpFunc<Tree.NTree<NodoPrueba.NodoPrueba>>(arbol =>
                XMLPersister.persistirNTree(arbol,pssNTs,doc)),
                prueba.Item2);
-        XmlDocument doc1 = XMLPersister.persistirHips(prueba.Item3, pssHip, doc);
+        XMLPersister.persistirHips(prueba.Item3, pssHip, doc);
         doc.Save(path);
         b = true;
         }catch(Exception e){
@@ -258,8 +254,8 @@ public static partial class XMLPersister
                 pss.SetAttribute("status", "Lema");
                 pss.SetAttribute("enunciado", HandlerPrueba.enunciadoPrueba(prueba));
                 XmlElement pssWP = doc.CreateElement("ArbolPrincipal");
-                XmlNode padreDoc = doc.AppendChild(pss);
-                XmlNode padrePss = pss.AppendChild(pssWP);
+                doc.AppendChild(pss);
+                pss.AppendChild(pssWP);
                 XMLPersister.persistirNTree(prueba.Item1,pssWP,doc);
                 doc.Save(path);
                 b = true;
@@ -351,7 +347,7 @@ public static partial class XMLPersister
     /// tokens[3]/tokens[4] the ID and the cancelled flag. Position tokens must be exactly "Der" or
     /// "Izq", the names Posicion.ToString produces.
     /// </summary>
-    internal static Regla.Regla s(string[] tokens, Unit unitVar){
+    internal static Regla.Regla leerRegla(string[] tokens){
         string a = tokens[0];
         if (string.Equals(a, "SR")){
             return Regla.Regla.SR;
@@ -505,9 +501,8 @@ public static partial class XMLPersister
     /// </summary>
     internal static Tree.NTree<NodoPrueba.NodoPrueba> leerArbol(System.Xml.XmlNode nodo){
         XmlNode unicoHijo = nodo.FirstChild;
-        Formula.Formula formula;
         string fo = unicoHijo.Attributes["Formula"].Value;
-        formula = ParseLib.topLevel<char,Formula.Formula>(ParseFormula.parseImply,SeqModule.ToList(fo));
+        Formula.Formula formula = ParseLib.topLevel<char,Formula.Formula>(ParseFormula.parseImply,SeqModule.ToList(fo));
         // The "Nodo" element's first child is the "hipotesis" wrapper, because persistirNodo
         // appends it as the node's only child. Every other node field is stored as an attribute.
         FSharpList<Hipotesis.Hipotesis> hipotesis = leerHipotesisEnArbol(unicoHijo.FirstChild);
@@ -517,13 +512,11 @@ public static partial class XMLPersister
         Regla.Regla regla = parseRegla(unicoHijo.Attributes["Regla"].Value);
         string id = unicoHijo.Attributes["Id"].Value;
         NodoPrueba.NodoPrueba np = NodoPrueba.NodoPrueba.NewNP(formula,hipotesis,completo,regla,id);
-        Func<XmlNode,Tree.NTree<NodoPrueba.NodoPrueba>> foo =
-            f => leerArbol(f);
         // Children are read in document order, which matches the order of the F# list when it was
         // saved.
         return Tree.NTree<NodoPrueba.NodoPrueba>.NewNode(np,
             ListModule.OfSeq((from n in nodo.LastChild.Cast<XmlNode>() select n)
-            .Select<XmlNode,Tree.NTree<NodoPrueba.NodoPrueba>>(foo)));
+            .Select<XmlNode,Tree.NTree<NodoPrueba.NodoPrueba>>(leerArbol)));
     }
 
     /// <summary>
@@ -534,23 +527,20 @@ public static partial class XMLPersister
     /// </summary>
     internal static Tree.NTree<NodoPrueba.NodoPrueba> leerArbolLema(System.Xml.XmlNode nodo){
         XmlNode unicoHijo = nodo.FirstChild;
-        Formula.Formula formula;
         string fo = unicoHijo.Attributes["Formula"].Value;
-        formula = ParseLib.topLevel<char,Formula.Formula>(ParseFormula.parseImply,SeqModule.ToList(fo));
+        Formula.Formula formula = ParseLib.topLevel<char,Formula.Formula>(ParseFormula.parseImply,SeqModule.ToList(fo));
         FSharpList<Hipotesis.Hipotesis> hipotesis = leerHipotesisEnArbol(unicoHijo.FirstChild);
         Boolean completo = Boolean.Parse(unicoHijo.Attributes["Completo"].Value);
         Regla.Regla regla = parseRegla(unicoHijo.Attributes["Regla"].Value);
         string id = unicoHijo.Attributes["Id"].Value;
-        Func<XmlNode,Tree.NTree<NodoPrueba.NodoPrueba>> foo =
-            f => leerArbolLema(f);
         // Children are built before the rule is examined, so the T-to-S rewrite applies at every
         // depth of the lemma, not only at the root.
         FSharpList<Tree.NTree<NodoPrueba.NodoPrueba>> l = ListModule.OfSeq((from n in nodo.LastChild.Cast<XmlNode>() select n)
-                .Select<XmlNode,Tree.NTree<NodoPrueba.NodoPrueba>>(foo));
+                .Select<XmlNode,Tree.NTree<NodoPrueba.NodoPrueba>>(leerArbolLema));
         if (regla.Tag == Regla.Regla.Tags.Hip){
-            Regla.Regla.Hip hipcss = (Regla.Regla.Hip) regla;
-            if (hipcss.Item is Hipotesis.Hipotesis.T){
-                Formula.Formula ff = ((Hipotesis.Hipotesis.T)hipcss.Item).Item;
+            Regla.Regla.Hip reglaHip = (Regla.Regla.Hip) regla;
+            if (reglaHip.Item is Hipotesis.Hipotesis.T){
+                Formula.Formula ff = ((Hipotesis.Hipotesis.T)reglaHip.Item).Item;
                 return Tree.NTree<NodoPrueba.NodoPrueba>.NewNode(NodoPrueba.NodoPrueba.NewNP(formula,hipotesis,false,Regla.Regla.NewHip(Hipotesis.Hipotesis.NewS(ff,"")),id),l);
             }else{
                 return Tree.NTree<NodoPrueba.NodoPrueba>.NewNode(NodoPrueba.NodoPrueba.NewNP(formula,hipotesis,completo,regla,id),l);
@@ -586,33 +576,32 @@ public static partial class XMLPersister
     internal static FSharpList<Tuple<Boolean,string,string>> leerMetadatos(string path){
         string[] files = System.IO.Directory.GetFiles(path, "*.pdn");
         Tuple<string,XmlDocument>[] docs =
-            files.Select(f => t(f)).ToArray();
+            files.Select(f => cargarDocumento(f)).ToArray();
         Tuple<Boolean,string,string>[] metadata =
             docs.Select(tt => leerMetadato(tt.Item1,tt.Item2)).ToArray();
         FSharpFunc<Tuple<Boolean,string,string>,Boolean> f2 =
             FSharpFunc<Tuple<Boolean,string,string>,Boolean>.FromConverter(tupledArg => {
-                Boolean btolerar = tupledArg.Item1;
-                string str = tupledArg.Item2;
-                string str1 = tupledArg.Item3;
+                Boolean status = tupledArg.Item1;
+                string enunciado = tupledArg.Item2;
+                string archivo = tupledArg.Item3;
                 // A tuple is removed only when all three fields match the failure marker. A
                 // genuine incomplete proof always carries its file path in Item3, so it is never
                 // removed.
-                return !(!btolerar && string.Equals(str,"") && string.Equals(str1, ""));
+                return !(!status && string.Equals(enunciado,"") && string.Equals(archivo, ""));
             });
-        FSharpList<Tuple<Boolean,string,string>> fslmetadata;
-        fslmetadata = ListModule.OfArray<Tuple<bool,string,string>>(metadata);
+        FSharpList<Tuple<Boolean,string,string>> fslmetadata = ListModule.OfArray<Tuple<bool,string,string>>(metadata);
         return ListModule.Filter<Tuple<Boolean,string,string>>(f2, fslmetadata);
     }
 
     internal static Regla.Regla parseRegla(string regla){
-        return s(regla.Split(' '), null);
+        return leerRegla(regla.Split(' '));
     }
 
     /// <summary>
     /// Pairs a file with its loaded document; a file that cannot be read gives an empty document,
     /// which leerMetadato turns into the failure marker.
     /// </summary>
-    internal static Tuple<string,XmlDocument> t(string archivo){
+    internal static Tuple<string,XmlDocument> cargarDocumento(string archivo){
         XmlDocument documento = new XmlDocument();
         try{
             documento.Load(archivo);
@@ -636,7 +625,7 @@ public static partial class XMLPersister
         }
 
         public Prueba.Prueba ReadProof(string path){
-            XmlElement pss = t(path).Item2.DocumentElement;
+            XmlElement pss = cargarDocumento(path).Item2.DocumentElement;
             if (pss == null){
                 throw new Exception("Error al cargar prueba: el archivo no es una prueba");
             }
@@ -646,7 +635,7 @@ public static partial class XMLPersister
         }
 
         public Prueba.Prueba ReadLemma(string path){
-            XmlElement pss = t(path).Item2.DocumentElement;
+            XmlElement pss = cargarDocumento(path).Item2.DocumentElement;
             if (pss == null){
                 throw new Exception("Error al cargar lema: el archivo no es una prueba");
             }
