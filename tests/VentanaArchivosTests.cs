@@ -77,7 +77,7 @@ public class VentanaArchivosTests : VentanaTestBase
                 lemas.SelectedItem = lemas.Items.Cast<Tuple<bool, string, string>>().Single(m => m.Item3 == lema);
                 Aceptar(f);
             });
-            Click(ventana, "toolStripButton3_Click");
+            Click(ventana, "toolStripButtonLema_Click");
             Assert.True(Bosque.Count == 1, string.Join("|", dialogos.Mensajes));
             ControlArbol control = Bosque.Single();
             Assert.Equal("A→A", control.ArbolDerivacion.Item1.ToString());
@@ -117,14 +117,14 @@ public class VentanaArchivosTests : VentanaTestBase
         ControlArbol sub = Bosque.Single();
         Unir(sub, Principal, "1.2");
         Assert.False(Buscar(Prueba.getTree(), "1.2").Item2.IsEmpty);
-        Click(ventana, "toolStripButton1_Click");
+        Click(ventana, "toolStripButtonUndo_Click");
         Assert.True(Buscar(Prueba.getTree(), "1.2").Item2.IsEmpty);
-        Click(ventana, "toolStripButton1_Click");
+        Click(ventana, "toolStripButtonUndo_Click");
         Assert.Equal("H1", HandlerPrueba.getSubPruebaEn(Prueba, 0).Item1.Id());
         Assert.Equal("H1", sub.ArbolDerivacion.Item1.Id());
-        Click(ventana, "toolStripButton1_Click");
+        Click(ventana, "toolStripButtonUndo_Click");
         Assert.True(Prueba.getTree().Item2.IsEmpty);
-        Click(ventana, "toolStripButton1_Click");
+        Click(ventana, "toolStripButtonUndo_Click");
         Assert.Contains("No hay más cambios para deshacer", dialogos.Mensajes.Last());
         Regla("1", "buttonAndIntro_Click");
         Click(ventana, "toolStripButtonReiniciar_Click");

@@ -88,10 +88,10 @@ public class VentanaForwardTests : VentanaTestBase
         Forward(primero, "buttonAndElim_Click", f => Aceptar(f));
         Forward(segundo, "buttonAndElim_Click", f => Aceptar(f));
         primero.ContextMenuStrip.Items[1].PerformClick();
-        Click(ventana, "toolStripButton1_Click");
+        Click(ventana, "toolStripButtonUndo_Click");
         Assert.Equal("s∧t", Raiz(segundo).ToString());
         Assert.Equal("s∧t", segundo.ArbolDerivacion.Item1.ToString());
-        Click(ventana, "toolStripButton1_Click");
+        Click(ventana, "toolStripButtonUndo_Click");
         Assert.Contains("No hay más cambios para deshacer", dialogos.Mensajes.Last());
     }
 
@@ -178,7 +178,7 @@ public class VentanaForwardTests : VentanaTestBase
             string.Join("|", new[] { disyuncion, equivalencia, absurdo, reduccion, exFalso, bicondicional }.Select(c => Raiz(c) + " " + Raiz(c).getRegla())));
         Unir(ArrastrarHipotesis(premisas[1], 10), exFalso, "H7.2");
         Assert.True(HandlerPrueba.esPruebaCompleta(HandlerPrueba.getSubPruebaEn(Prueba, exFalso.TreeIndex)));
-        Soltar(Campo<Panel>(ventana, "panelPruebas"), exFalso, new System.Drawing.Point(500, 150), "panel1_DragDrop", ventana);
+        Soltar(Campo<Panel>(ventana, "panelPruebas"), exFalso, new System.Drawing.Point(500, 150), "panelPruebas_DragDrop", ventana);
         Assert.NotEqual(670, exFalso.Left);
     }
 }

@@ -88,7 +88,7 @@ public abstract class VentanaTestBase : IDisposable
     /// </summary>
     internal ControlArbol ArrastrarHipotesis(Hipotesis.Hipotesis h, int x, int y = 300)
     {
-        Soltar(Campo<Panel>(ventana, "panelPruebas"), h, new System.Drawing.Point(x, y), "panel1_DragDrop", ventana);
+        Soltar(Campo<Panel>(ventana, "panelPruebas"), h, new System.Drawing.Point(x, y), "panelPruebas_DragDrop", ventana);
         return Bosque.Last();
     }
 

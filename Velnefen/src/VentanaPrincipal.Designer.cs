@@ -208,7 +208,7 @@ namespace Velnefen
             this.toolStripButtonUndo.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.toolStripButtonUndo.Name = "toolStripButtonUndo";
             this.toolStripButtonUndo.Size = new System.Drawing.Size(23, 22);
-            this.toolStripButtonUndo.Click += new System.EventHandler(this.toolStripButton1_Click);
+            this.toolStripButtonUndo.Click += new System.EventHandler(this.toolStripButtonUndo_Click);
             // 
             // toolStripSeparator3
             // 
@@ -223,7 +223,7 @@ namespace Velnefen
             this.toolStripButtonLema.Name = "toolStripButtonLema";
             this.toolStripButtonLema.Size = new System.Drawing.Size(98, 22);
             this.toolStripButtonLema.Text = "Cargar Lema...";
-            this.toolStripButtonLema.Click += new System.EventHandler(this.toolStripButton3_Click);
+            this.toolStripButtonLema.Click += new System.EventHandler(this.toolStripButtonLema_Click);
             // 
             // toolStripSeparator5
             // 
@@ -555,8 +555,8 @@ namespace Velnefen
             this.panelPruebas.Size = new System.Drawing.Size(925, 577);
             this.panelPruebas.TabIndex = 1;
             this.panelPruebas.Click += new System.EventHandler(this.panelPruebas_Click);
-            this.panelPruebas.DragDrop += new System.Windows.Forms.DragEventHandler(this.panel1_DragDrop);
-            this.panelPruebas.DragOver += new System.Windows.Forms.DragEventHandler(this.panel1_DragOver);
+            this.panelPruebas.DragDrop += new System.Windows.Forms.DragEventHandler(this.panelPruebas_DragDrop);
+            this.panelPruebas.DragOver += new System.Windows.Forms.DragEventHandler(this.panelPruebas_DragOver);
             // 
             // tablePanelPruebas
             // 

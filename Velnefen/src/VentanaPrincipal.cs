@@ -1210,7 +1210,7 @@ namespace Velnefen
         private Hipotesis.Hipotesis getHipotesisDragDrop(IDataObject obj)
         {
             // The three Hipotesis cases use the same exact-type matching. Anything else returns
-            // null, which panel1_DragDrop takes as a possible ControlArbol drag.
+            // null, which panelPruebas_DragDrop takes as a possible ControlArbol drag.
             if (obj.GetDataPresent(typeof(Hipotesis.Hipotesis.D)))
             {
                 return obj.GetData(typeof(Hipotesis.Hipotesis.D)) as Hipotesis.Hipotesis;
@@ -1236,14 +1236,14 @@ namespace Velnefen
             this.DoDragDrop(hip, DragDropEffects.Move);
         }
         #region panelPrueba_EventosDragDropHipotesis
-        private void panel1_DragOver(object sender, DragEventArgs e)
+        private void panelPruebas_DragOver(object sender, DragEventArgs e)
         {
             // Every drag over the panel is accepted as a Move. DragDrop itself ignores data it
             // does not recognise.
             e.Effect = DragDropEffects.Move;
         }
 
-        private void panel1_DragDrop(object sender, DragEventArgs e)
+        private void panelPruebas_DragDrop(object sender, DragEventArgs e)
         {
             Hipotesis.Hipotesis hipot = getHipotesisDragDrop(e.Data);
             if (hipot != null)
@@ -1343,7 +1343,7 @@ namespace Velnefen
 
         private void eventoTimer(ControlArbol c)
         {
-            // Starts a Move drag of the whole control. panel1_DragDrop handles it in its
+            // Starts a Move drag of the whole control. panelPruebas_DragDrop handles it in its
             // ControlArbol branch.
             this.DoDragDrop(c, DragDropEffects.Move);
         }
@@ -1479,7 +1479,7 @@ namespace Velnefen
             if (e.Button == MouseButtons.Left)
             {
                 // This uses the same conversion to panelPruebas coordinates as for the main tree.
-                // The drag offset in panel1_DragDrop is computed from this point, so it has to be
+                // The drag offset in panelPruebas_DragDrop is computed from this point, so it has to be
                 // set before any drag starts.
                 selectedPoint = new Point(e.CursorLocation.X + (sender as ControlArbol).Location.X,
                     e.CursorLocation.Y + (sender as ControlArbol).Location.Y);
@@ -1814,7 +1814,7 @@ namespace Velnefen
         }
 
         #region Eventos del botón Lema y del controlLema 21/06/2010: controlLema_eventoMouseMove, controlLema_eventoMouseUp, controlLema_eventoMouseDown
-        private void toolStripButton3_Click(object sender, EventArgs e)
+        private void toolStripButtonLema_Click(object sender, EventArgs e)
         {
             FormLema ventana = new FormLema();
             if (ventana.ShowDialog() == DialogResult.OK)
@@ -1859,8 +1859,8 @@ namespace Velnefen
 
         #region Eventos de botones del toolStrip Reiniciar, Undo
        
-        #region Eventos del botón Undo del ToolStrip 12/06/2010: toolStripButton1_Click
-        private void toolStripButton1_Click(object sender, EventArgs e)
+        #region Eventos del botón Undo del ToolStrip 12/06/2010: toolStripButtonUndo_Click
+        private void toolStripButtonUndo_Click(object sender, EventArgs e)
         {
             // With an empty stack, undo only warns and changes nothing.
             if (pilaPruebas.Count > 0)
@@ -2031,7 +2031,7 @@ namespace Velnefen
             }
             if (listBox1.SelectedItem != null)
             {
-                // Any mouse down on a selected item starts a Move drag, and panel1_DragDrop turns
+                // Any mouse down on a selected item starts a Move drag, and panelPruebas_DragDrop turns
                 // the drop into a new sub-proof. DoDragDrop does not return until the drag ends.
                 listBox1.DoDragDrop(listBox1.SelectedItem, DragDropEffects.Move);
             }
