@@ -471,7 +471,7 @@ namespace Velnefen
         private void buttonAddHip_Click(object sender, EventArgs e)
         {
             // Eleven rows is the limit: the conclusion row plus ten hypotheses.
-            if (this.tableLayoutPanel.RowCount < 11)
+            if (this.tableLayoutPanel.RowCount < MaxHipotesis + 1)
             {
                 this.tableLayoutPanel.RowCount += 1;
                 this.tableLayoutPanel.RowStyles.Add(new RowStyle(SizeType.AutoSize));
@@ -499,11 +499,11 @@ namespace Velnefen
                 this.tableLayoutPanel.Controls.SetChildIndex(newTxtBox, 2 * indexNewRow + 1);
                 if (this.tableLayoutPanel.RowCount > 2)
                     buttonLessHip.Visible = true;
-                if (this.tableLayoutPanel.RowCount == 11)
+                if (this.tableLayoutPanel.RowCount == MaxHipotesis + 1)
                     buttonAddHip.Visible = false;
                 // Each added row grows the form by 39 pixels. buttonLessHip_Click shrinks it by
                 // the same amount.
-                this.Height += 39;
+                this.Height += AlturaBotonTexto;
                 newTxtBox.Focus();
             }
         }
@@ -524,7 +524,7 @@ namespace Velnefen
                 this.tableLayoutPanel.Controls.Add(this.buttonLessHip, 3, indexLastRow - 1);
                 this.tableLayoutPanel.RowStyles.RemoveAt(indexLastRow);
                 this.tableLayoutPanel.RowCount -= 1;
-                this.Height -= 39;
+                this.Height -= AlturaBotonTexto;
                 if (this.tableLayoutPanel.RowCount == 2)
                 {
                     buttonLessHip.Visible = false;
