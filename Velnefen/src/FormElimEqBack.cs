@@ -63,11 +63,8 @@ namespace Velnefen
             {
                 Pen pen = new Pen(Color.Black, 1F);
                 pen.DashStyle = DashStyle.Solid;
-                Point pt1 = new Point();
-                Point pt2 = new Point();
-
-                pt1 = new Point(e.CellBounds.Left, e.CellBounds.Top);
-                pt2 = new Point(e.CellBounds.Right, e.CellBounds.Top);
+                Point pt1 = new Point(e.CellBounds.Left, e.CellBounds.Top);
+                Point pt2 = new Point(e.CellBounds.Right, e.CellBounds.Top);
                 e.Graphics.DrawLine(pen, pt1, pt2);
                 pen.Dispose();
             }

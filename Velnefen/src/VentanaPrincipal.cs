@@ -1130,12 +1130,11 @@ namespace Velnefen
                 {
                     if (controlSelected.NodoSeleccionado != null)
                     {
-                        NodoPrueba.NodoPrueba formula = controlSelected.NodoSeleccionado;
-                        NTree<NodoPrueba.NodoPrueba> arbol = controlSelected.ArbolDerivacion;
+                        NodoPrueba.NodoPrueba nodo = controlSelected.NodoSeleccionado;
                         // The selection window is non-modal and TopMost. The proof and rule boxes
                         // stay disabled until ventanaSeleccion_FormClosed re-enables them. This
                         // path does not set _selectedControl.
-                        ventanaSeleccion = new FormSeleccionFormula(formula, controlSelected, ModoCancelacion.HIPOTESIS);
+                        ventanaSeleccion = new FormSeleccionFormula(nodo, controlSelected, ModoCancelacion.HIPOTESIS);
                         ventanaSeleccion.FormClosed +=new FormClosedEventHandler(ventanaSeleccion_FormClosed);
                         ventanaSeleccion.eventoHipotesis += new HipotesisChanged(ventanaSeleccion_eventoHipotesis);
                         ventanaSeleccion.eventoSeleccionado += new SeleccionChanged(ventanaSeleccion_eventoSeleccionado);
@@ -1368,7 +1367,6 @@ namespace Velnefen
         private void controlSubPrueba_eventoCancelacionS(ControlArbol c)
         {
             NodoPrueba.NodoPrueba nodoTemporal = c.NodoSeleccionado;
-            NTree<NodoPrueba.NodoPrueba> subArbol = c.ArbolDerivacion;
             // Remembered so that ventanaSeleccion_FormClosed can tell whether the cancellation
             // started from the main tree.
             _selectedControl = c;
