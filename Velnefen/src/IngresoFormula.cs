@@ -434,7 +434,7 @@ namespace Velnefen
                         this.Close();
                     }
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                     MessageBox.Show("Error de parsing. Revisar el formato de las fórmulas", "Error de parsing", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
