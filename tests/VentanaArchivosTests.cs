@@ -131,6 +131,16 @@ public class VentanaArchivosTests : VentanaTestBase
         Assert.True(Prueba.getTree().Item2.IsEmpty);
         Assert.True(Principal.ArbolDerivacion.Item2.IsEmpty);
         Assert.Empty(Bosque);
+        // A join onto a box made by "Agregar Hipótesis" is undone alone; the rule before it stays.
+        ControlArbol supuesto = AgregarSupuesto("(p∧q)→r");
+        ClickEn(supuesto, "H1");
+        Click(ventana, "buttonImpElim_Click");
+        Aceptar(ventana.OwnedForms.OfType<FormElimImpForw>().Single());
+        Unir(ArrastrarHipotesis(Prueba.getHipotesis().Head, 300), supuesto, "H1.1");
+        Assert.Equal("Hip", Buscar(HandlerPrueba.getSubPruebaEn(Prueba, 0), "H1.1").Item1.getRegla().ToString());
+        Click(ventana, "toolStripButtonUndo_Click");
+        Assert.Equal("E→", HandlerPrueba.getSubPruebaEn(Prueba, 0).Item1.getRegla().ToString());
+        Assert.Equal("", Buscar(HandlerPrueba.getSubPruebaEn(Prueba, 0), "H1.1").Item1.getRegla().ToString());
     }
 
     [Fact]

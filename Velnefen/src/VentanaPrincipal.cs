@@ -1599,6 +1599,7 @@ namespace Velnefen
                 temp.eventoCancelacionS += new CancelacionS(controlSubPrueba_eventoCancelacionS);
                 temp.eventoBorrado += new BorrarControl(nuevo_eventoBorrado);
                 temp.eventoTimer += new EventoTimer(eventoTimer);
+                temp.eventoUndoOK += new UnionPruebas(ventana_eventoUndoOK);
                 tablePanelPruebas.Controls.Add(temp);
                 temp.ArbolDerivacion = nuevo;
                 cargarHipotesis(this.Prueba.getHipotesis());
